@@ -1,0 +1,204 @@
+using UnityEngine;
+using System.Collections;
+
+namespace Remilia_EvilBall_U
+{
+    /// <summary>
+    /// 邪悪な玉
+    /// </summary>
+    public class Ball : FamiliarEnemy.CLikeShotUniqueAct
+    {
+        private BallChecker m_BC;
+        private int m_index;
+
+        private float angle;
+
+        // コンストラクタ
+        public Ball(BallChecker BC,int index)
+        {
+            m_BC = BC;
+            m_index = index;
+        }
+
+        //初期化
+        public override void Initialize()
+        {
+            this.Enemy.setMaxHP(5000);
+            StartMicroThread(Shoot());
+        }
+
+        //実行
+        public override void Start()
+        {
+            base.Start();
+            StartMicroThread(Anchor());
+        }
+
+        private IEnumerator Anchor()
+        {
+            while(true)
+            {
+                // Each frame the ball covers dis * dt * 2, which closes in on its slot position
+                // exponentially; a frame of dt 0.016 covers about 3% of the remaining gap.
+                Vector2 dis = m_BC.Positions[m_index] - Enemy.getPosition();
+                // Space.World keeps the step independent of the enemy's rotation.
+                this.Enemy.transform.Translate(dis * GameMaster.dt * 2, Space.World);
+
+                yield return null;
+            }
+        }
+
+
+        public IEnumerator Shoot()
+        {
+            float Dif_Speed;
+            float Dif_Span;
+            switch (GameMaster.GameDifficulty)
+            {
+                case GameMaster.eDifficulty.Easy:
+                    Dif_Speed = 2.2f;
+                    Dif_Span = 0.6f;
+                    break;
+                case GameMaster.eDifficulty.Normal:
+                    Dif_Speed = 3.5f;
+                    Dif_Span = 0.34f;
+                    break;
+                default:
+                    Dif_Speed = 4f;
+                    Dif_Span = 0.17f;
+                    break;
+            }
+            // Shoot starts from Initialize, so this 1 second delay is counted from initialization
+            // and not from Start.
+            yield return 1f;
+            while (true)
+            {
+                // Four bullets 90 degrees apart make a cross that turns a little after each
+                // volley.
+                BulletFactory.CreateShot01(BulletFactory.ShotAType.FIRE, ShotAInfo.Color.BLUE, (Vector2)this.Enemy.transform.position, Dif_Speed, angle,0,0,null, ShotA.SDType.ABSOLUTE,false,false,null,false);
+                BulletFactory.CreateShot01(BulletFactory.ShotAType.FIRE, ShotAInfo.Color.BLUE, (Vector2)this.Enemy.transform.position, Dif_Speed, angle + 90,0,0,null, ShotA.SDType.ABSOLUTE, false, false, null, false);
+                BulletFactory.CreateShot01(BulletFactory.ShotAType.FIRE, ShotAInfo.Color.BLUE, (Vector2)this.Enemy.transform.position, Dif_Speed, angle + 180,0,0,null, ShotA.SDType.ABSOLUTE, false, false, null, false);
+                BulletFactory.CreateShot01(BulletFactory.ShotAType.FIRE, ShotAInfo.Color.BLUE, (Vector2)this.Enemy.transform.position, Dif_Speed, angle + 270,0,0,null, ShotA.SDType.ABSOLUTE, false, false, null, false);
+
+                yield return Dif_Span;
+
+                // Even slots turn one way and odd slots the other, so the pairs spin against each
+                // other.
+                if (m_index % 2 == 0)
+                {
+                    // The step is Dif_Span * 60 degrees, so every difficulty turns at 60 degrees a
+                    // second; on Normal each step is 0.34 * 60 = 20.4 degrees.
+                    angle += Dif_Span*60;
+                }
+                else
+                {
+                    angle -= Dif_Span * 60;
+                }
+            }
+        }
+
+        //消える前処理
+        public override void DeadDisposal()
+        {
+            m_BC.ReEmit(m_index);
+        }
+
+
+    }
+
+    /// <summary>
+    /// Owns four ball slots; Positions is shared, and each Ball reads it every frame to know where
+    /// to drift.
+    /// </summary>
+    public class BallChecker : LesserEnemy.CUniqueAction
+    {
+        private GameObject Boss;
+        public Vector2[] Positions = new Vector2[4];
+
+        public BallChecker(GameObject boss)
+        {
+            this.Boss = boss;
+        }
+
+        public override void Start()
+        {
+            base.Start();
+
+            // The coroutine is started before the balls are spawned, so Positions is filled before
+            // any Ball reads it.
+            StartMicroThread(mainThread());
+            AllEmit();
+        }
+
+        /// <summary>
+        /// Switches between the two formations every 3 seconds; the balls follow them smoothly
+        /// through Anchor.
+        /// </summary>
+        private IEnumerator mainThread()
+        {
+            while(true)
+            {
+                SetPosition(0);
+
+                yield return 3f;
+
+                SetPosition(1);
+
+                yield return 3f;
+            }
+        }
+
+
+        private void AllEmit()
+        {
+            for (int i = 0; i < 4; i++)
+            {
+                Shoot(i);
+            }
+
+        }
+
+        public void ReEmit(int index)
+        {
+            StartMicroThread(Emit(index));
+        }
+
+        private IEnumerator Emit(int i)
+        {
+            // A destroyed ball comes back 0.6 seconds later, again spawning at the boss and
+            // drifting to its slot.
+            yield return 0.6f;
+
+            Shoot(i);
+        }
+
+        private void SetPosition(int num)
+        {
+            switch (num)
+            {
+                case 0:
+                    Positions[0] = new Vector2(2.5f, 3);
+                    Positions[1] = new Vector2(-2.5f, 3);
+                    Positions[2] = new Vector2(1.2f, 1);
+                    Positions[3] = new Vector2(-1.2f, 1);
+                    break;
+                case 1:
+                    Positions[0] = new Vector2(-0.7f, 0.5f);
+                    Positions[1] = new Vector2(2.8f, 2);
+                    Positions[2] = new Vector2(-2.8f, 2);
+                    Positions[3] = new Vector2(0.7f, 0.5f);
+                    break;
+            }
+        }
+
+        private void Shoot( int index)
+        {
+            Ball B = new Ball(this, index);
+
+            FamiliarEnemy fe = PoolEnemyFactory.CreateFamiliarEnemy(Boss.transform.position, PoolEnemyFactory.OEType.ENEMY_CIRCLE);
+            fe.SetUniqueAction(B);
+            fe.startEnemy();
+        }
+
+    }
+}

@@ -1,0 +1,16 @@
+using MadLevelManager;
+using UnityEngine;
+
+public class Rotate : MonoBehaviour {
+    Vector3 angle;
+
+	void Start () {
+        angle = transform.eulerAngles;
+	}
+	
+	void Update () {
+        // Spins about Y at 100 degrees per second of scaled time.
+        angle.y += Time.deltaTime * 100.0f;
+        transform.eulerAngles = angle;
+	}
+}
