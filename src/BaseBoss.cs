@@ -252,7 +252,7 @@ public class BaseBoss : BaseEnemy
         SRer.transform.localPosition = new Vector3( 0f, 0.03f * Mathf.Sin( LivingTime * 2.5f ), 0f );
     }
 
-    public void Move(Vector2 StartPosition, Vector2 EndPosition, float time, BaseEnemy.MovingOrder.moveType eType, bool AutoTurn = false )
+    public void Move(Vector2 StartPosition, Vector2 EndPosition, float time, BaseEnemy.MovingOrder.moveType eType = BaseEnemy.MovingOrder.moveType.OutSine, bool AutoTurn = false )
     {
         base.Move( StartPosition, EndPosition, time, eType );
 

@@ -273,10 +273,10 @@ private class CShotAPrefabComponents
 									,Vector2 posVec			//位置
 								 	,float Speed			//速度
 								 	,float Angle			//角度
-								 	,float Aceleration
-								 	,float AngularVelocity
-								 	,float? MaxOrMixSpeed
-								 	,ShotA.SDType ShotDirectionType
+								 	,float Aceleration = 0
+								 	,float AngularVelocity = 0
+								 	,float? MaxOrMixSpeed = null
+								 	,ShotA.SDType ShotDirectionType = ShotA.SDType.ABSOLUTE
 								 	,bool bCreateEffectEnabled = false 			//生成エフェクト有効
 								 	,bool bMoveCreateEffecting = false 			//遅延の間移動生成エフェクトenabled
 								 	,float? DelayTime = null 					//一定時間後に移動を開始する
@@ -301,10 +301,10 @@ private class CShotAPrefabComponents
 									,float Span				//角度スパン
 								 	,float Speed			//速度
 								 	,float Angle			//角度
-								 	,float Aceleration
-								 	,float AngularVelocity
-								 	,float? MaxOrMixSpeed
-								 	,ShotA.SDType ShotDirectionType
+								 	,float Aceleration = 0
+								 	,float AngularVelocity = 0
+								 	,float? MaxOrMixSpeed = null
+								 	,ShotA.SDType ShotDirectionType = ShotA.SDType.ABSOLUTE
 								 	,bool bCreateEffectEnabled = false 			//生成エフェクト有効
 								 	,bool bMoveCreateEffecting = false 			//遅延の間移動生成エフェクトenabled
 								 	,float? DelayTime = null 					//一定時間後に移動を開始する
@@ -350,10 +350,10 @@ private class CShotAPrefabComponents
 									,float Span					//角度スパン
 								 	,float Speed				//速度
 								 	,float Angle				//角度
-								 	,float Aceleration
-								 	,float AngularVelocity
-								 	,float? MaxOrMixSpeed
-								 	,ShotA.SDType ShotDirectionType
+								 	,float Aceleration = 0
+								 	,float AngularVelocity = 0
+								 	,float? MaxOrMixSpeed = null
+								 	,ShotA.SDType ShotDirectionType = ShotA.SDType.ABSOLUTE
 								 	,bool bCreateEffectEnabled = false 			//生成エフェクト有効
 								 	,bool bMoveCreateEffecting = false 			//遅延の間移動生成エフェクトenabled
 								 	,float? DelayTime = null 					//一定時間後に移動を開始する
@@ -382,8 +382,8 @@ private class CShotAPrefabComponents
 										 	 ,float Angle			//角度
 										 	 ,float Aceleration
 										 	 ,float AngularVelocity
-										 	 ,float? MaxOrMixSpeed
-										 	 ,ShotA.SDType ShotDirectionType
+										 	 ,float? MaxOrMixSpeed = null
+										 	 ,ShotA.SDType ShotDirectionType = ShotA.SDType.ABSOLUTE
 										 	 ,bool bCreateEffectEnabled = false 			//生成エフェクト有効
 										 	 ,bool bMoveCreateEffecting = false 			//遅延の間移動生成エフェクトenabled
 										 	 ,float? DelayTime = null 						//一定時間後に移動を開始する
@@ -396,7 +396,7 @@ private class CShotAPrefabComponents
 		if( ShotDirectionType == ShotA.SDType.ABSOLUTE)
 		{
 			SpanVec	= new Vector2( Mathf.Cos((Angle-90)*Mathf.Deg2Rad), Mathf.Sin((Angle-90)*Mathf.Deg2Rad));		
-		}else if( ShotDirectionType == ShotA.SDType.ATARI )
+		}else if( ShotDirectionType == ShotA.SDType.PLAYER )
 		{//角度基準が自機に向けるなら今の内に計算しておく
 			// The aim at the player is fixed now and turned into an absolute angle. All bullets
 			// then fly parallel instead of each aiming from its own offset position.
@@ -409,8 +409,8 @@ private class CShotAPrefabComponents
 			SpanVec = new Vector2( Mathf.Cos((Angle-90)*Mathf.Deg2Rad), Mathf.Sin((Angle-90)*Mathf.Deg2Rad));			
 		}
 
-		// Example: Span 10, ParallelNum 3 gives offsets -15, -5, 5 along SpanVec.
-		var Offset = -Span*ParallelNum/2;	//一番左まで戻る
+		// Example: Span 10, ParallelNum 3 gives offsets -10, 0, 10 along SpanVec.
+		var Offset = -(ParallelNum-1)*Span/2;	//一番左まで戻る
 		for (var i = 0; i < ParallelNum; i++)
 		{
 			csShotA[i] = CreateShotA(posVec+(SpanVec*Offset),ShotType,color);
@@ -444,10 +444,10 @@ private class CShotAPrefabComponents
 											,float Span				//角度スパン
 										 	,float Speed			//速度
 										 	,float Angle			//角度
-										 	,float Aceleration
-										 	,float AngularVelocity
-										 	,float? MaxOrMixSpeed
-										 	,ShotA.SDType ShotDirectionType
+										 	,float Aceleration = 0
+										 	,float AngularVelocity = 0
+										 	,float? MaxOrMixSpeed = null
+										 	,ShotA.SDType ShotDirectionType = ShotA.SDType.ABSOLUTE
 										 	,bool bCreateEffectEnabled = false 			//生成エフェクト有効
 										 	,bool bMoveCreateEffecting = false 			//遅延の間移動生成エフェクトenabled
 										 	,float? DelayTime = null 					//一定時間後に移動を開始する
@@ -475,9 +475,9 @@ private class CShotAPrefabComponents
 										 	,float Speed			//速度
 										 	,float Angle			//角度
 										 	,float Aceleration
-										 	,float AngularVelocity
-										 	,float? MaxOrMixSpeed
-										 	,ShotA.SDType ShotDirectionType
+										 	,float AngularVelocity = 0
+										 	,float? MaxOrMixSpeed = null
+										 	,ShotA.SDType ShotDirectionType = ShotA.SDType.ABSOLUTE
 										 	,bool bCreateEffectEnabled = false 			//生成エフェクト有効
 										 	,bool bMoveCreateEffecting = false 			//遅延の間移動生成エフェクトenabled
 										 	,float? DelayTime = null )					//一定時間後に移動を開始する

@@ -22,11 +22,11 @@ public class DifficultySpriteSelection : GUISpriteSelections
         base.Focus(InitIndex);
     }
 
-    protected override void Order(int index, eOrderType OrderType)
+    protected override void Order(int index, BaseSelectOrderReceiver.eOrderType OrderType)
     {
         switch(OrderType)
         {
-            case eOrderType.Enable:
+            case BaseSelectOrderReceiver.eOrderType.Enable:
                 // Index 0, 1 and 2 map to Easy, Normal and Hard. Any other index leaves the
                 // difficulty unchanged but still runs the confirm steps below.
                 switch (index)
@@ -47,7 +47,7 @@ public class DifficultySpriteSelection : GUISpriteSelections
                 RemoveFocus();
                 STMgr.Hide();
                 break;
-            case eOrderType.Disenable:
+            case BaseSelectOrderReceiver.eOrderType.Disenable:
                 AudioManager.PlaySound("Cancel");
                 titleManager.BackFromGameStartSelect();
                 // Passes false for InitIndex when returning focus to the main menu.

@@ -35,7 +35,7 @@ public class Enemy1A_TT : Enemy_1A_Base
     {
         while (true)
         {
-            BulletFactory.CreateNWay01(BulletFactory.ShotAType.KNIFE, ShotAInfo.Color.GREEN, transform.position, 3, 8f, 6f);
+            BulletFactory.CreateNWay01(BulletFactory.ShotAType.KNIFE, ShotAInfo.Color.GREEN, transform.position, 3, 8f, 6f, 0f, 0f, 0f, null, ShotA.SDType.PLAYER);
             yield return new WaitForSeconds(2.5f);
         }
     }
@@ -44,7 +44,7 @@ public class Enemy1A_TT : Enemy_1A_Base
     {
         while (true)
         {
-            BulletFactory.CreateNWay01(BulletFactory.ShotAType.KUNAI, ShotAInfo.Color.AQUA, transform.position, 3, 10f, 4f);
+            BulletFactory.CreateNWay01(BulletFactory.ShotAType.KUNAI, ShotAInfo.Color.AQUA, transform.position, 3, 10f, 4f, 0f, 0f, 0f, null, ShotA.SDType.PLAYER);
             yield return new WaitForSeconds(3f);
         }
     }

@@ -45,7 +45,7 @@ public class FlyUpper_s4 : NormalFaliy_Base
 		{
 			// The aim is jittered by up to 6 degrees either way, and on the hardest setting two
 			// kunai follow each other 0.1 s apart.
-			BulletFactory.CreateSeriesShot01(BulletFactory.ShotAType.KUNAI, ShotAInfo.Color.AQUA, transform.position, Dif_Series, 0.1f, Dif_Speed, GameMaster.RandomRangef(-6f, 6f), 0, 0);
+			BulletFactory.CreateSeriesShot01(BulletFactory.ShotAType.KUNAI, ShotAInfo.Color.AQUA, transform.position, Dif_Series, 0.1f, Dif_Speed, GameMaster.RandomRangef(-6f, 6f), 0, 0, null, ShotA.SDType.PLAYER);
 			yield return new WaitForSeconds(Dif_Span);
 		}
 	}

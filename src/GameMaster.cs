@@ -326,8 +326,12 @@ public class GameMaster : SingletonMonoBehaviour<GameMaster> {
 		Easy=0,
 		Normal,
 		Hard,
+		Lunatic,
 	}
 
+	public enum LayerData {
+		UI=5,
+	}
 
 
 	[System.Serializable]

@@ -461,7 +461,7 @@ public class Meirin_Boss : BaseBoss
                 case 5: col = ShotAInfo.Color.PURPLE; break;
             }
             BulletFactory.CreateShot01(BulletFactory.ShotAType.CRYSTAL, col, 
-                transform.position, Dif_Speed, GameMaster.RandomRangef(-40, 40));
+                transform.position, Dif_Speed, GameMaster.RandomRangef(-40, 40), 0, 0, null, ShotA.SDType.PLAYER);
             // Dif_Num shots are spread over one second, each aimed at a random spread of ±40°. On
             // Hard, 30 shots go out about 0.033 s apart.
             yield return new WaitForSeconds(1f / Dif_Num);

@@ -138,6 +138,13 @@ public class ParticleFactory : MonoBehaviour {
 			prefabIndex = (int)e_Particle.FAILY_EXPLOSION;
 			break;
 		case 1: //敵サークル
+			prefabIndex = (int)e_Particle.ENEMY_CIRCLE_EXPLOSION;
+			break;
+		case 2: //敵の魔方陣
+			prefabIndex = (int)e_Particle.MAGIC_CIRCLE_EXPLOSION;
+			break;
+		case 3: //大きいFaily
+			prefabIndex = (int)e_Particle.BIG_FAILY_EXPLOSION;
 			break;
 		}
 
@@ -162,18 +169,16 @@ public class ParticleFactory : MonoBehaviour {
 			GameObject particleOBJ = null;
 
 			switch(particle) {
-				// These three cases index Prefabs by literal position, not by enum value. The
-				// Inspector order of Prefabs must match these literals.
 				case e_Particle.BOSS_EXPLOSION:
-				particleOBJ = Instantiate(Ins.Prefabs[0], position, Quaternion.identity) as GameObject;
+				particleOBJ = Instantiate(Ins.Prefabs[(int)e_Particle.BOSS_EXPLOSION], position, Quaternion.identity) as GameObject;
 				break;
 
 				case e_Particle.BOSS_SHOCKWAVE:
-				particleOBJ = Instantiate(Ins.Prefabs[1], position, Quaternion.identity) as GameObject;
+				particleOBJ = Instantiate(Ins.Prefabs[(int)e_Particle.BOSS_SHOCKWAVE], position, Quaternion.identity) as GameObject;
 				break;
 
 				case e_Particle.BOSS_SMOKE:
-				particleOBJ = Instantiate(Ins.Prefabs[2], position, Quaternion.identity) as GameObject;
+				particleOBJ = Instantiate(Ins.Prefabs[(int)e_Particle.BOSS_SMOKE], position, Quaternion.identity) as GameObject;
 				break;
 
 			case e_Particle.FAILY_EXPLOSION:

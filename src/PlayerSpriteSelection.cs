@@ -57,7 +57,7 @@ public class PlayerSpriteSelection : GUISpriteSelections {
 				break;
 			}
 
-			// Performance mode always starts at stage 1. Story mode opens stage selection, and
+			// Performance mode always starts at stage 1. Practice mode opens stage selection, and
 			// this menu sleeps until BackFromSleep.
 			if(GameMaster.GameMode == GameMaster.eGameMode.Performance){
 				AudioManager.PlaySound("Enter");
@@ -69,7 +69,7 @@ public class PlayerSpriteSelection : GUISpriteSelections {
 				Sleep();
 				titleManager.LoadSTGScene();
 			}
-			else if(GameMaster.GameMode == GameMaster.eGameMode.Story){
+			else if(GameMaster.GameMode == GameMaster.eGameMode.Practice){
 				AudioManager.PlaySound("Enter");
 				GUISpriteChildAry[index].Enter();
 				StageSelections.Focus();

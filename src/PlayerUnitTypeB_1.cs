@@ -229,7 +229,7 @@ public class PlayerUnitTypeB_1 : BasePlayerUnit {
         STGManager.TransBackBlackAlpha(0.77f, 0.5f);
         STGManager.DeleteAllBulletTime(0.4f);
         STGManager.ShakeCamera(0.05f, 0.05f, 1f, ShakeOrder.easeType.OutSine);
-        STGManager.EnemyDestroy();
+        STGManager.EnemyDestroy(null, 0);
 
         yield return new WaitForSeconds(0.2f);
         BombChargeStop = false;

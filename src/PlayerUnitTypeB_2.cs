@@ -265,7 +265,7 @@ public class PlayerUnitTypeB_2 : BasePlayerUnit
 		private IEnumerator BombThread()
 		{
 				ThunderSpark.SendMessage("Do");
-				STGManager.EnemyDestroy(null,STGManager.eEDamageType.BOMB);
+				STGManager.EnemyDestroy(null,0);
 				STGManager.DeleteAllBulletTime(0.5f);
 				SetInvincibleWithTime(2.2f);
 				ChildEnableFire=false;

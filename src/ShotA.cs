@@ -281,7 +281,7 @@ public class ShotA : BaseShot
 	
 	//準備(FireShot以前にする処理)
 	//-------------------
-	public void SetFirstShotData(float? setSpeed, float? setAngle, float? setAceleration, float? setAngularVelocity, float? MaxOrMixSpeed, SDType ShotDirectionType, bool bCreateEffectEnabled = false, bool bMoveCreateEffecting = false, float? DelayTime = null)
+	public void SetFirstShotData(float? setSpeed, float? setAngle, float? setAceleration, float? setAngularVelocity = null, float? MaxOrMixSpeed = null, SDType ShotDirectionType = SDType.ABSOLUTE, bool bCreateEffectEnabled = false, bool bMoveCreateEffecting = false, float? DelayTime = null)
 	{
 		CSetShotDataTask task = new CSetShotDataTask(this);
 		task.setSpeed = setSpeed;
@@ -297,7 +297,7 @@ public class ShotA : BaseShot
 		InitTask = task;
 	}
 	
-	public void SetShotData(float DoTime, float? setSpeed, float? setAngle, float? setAceleration, float? setAngularVelocity, float? MaxOrMixSpeed, SDType ShotDirectionType)
+	public void SetShotData(float DoTime, float? setSpeed, float? setAngle, float? setAceleration, float? setAngularVelocity = null, float? MaxOrMixSpeed = null, SDType ShotDirectionType = SDType.ABSOLUTE)
 	{
 		CSetShotDataTask task = new CSetShotDataTask(this);
 		task.DoTime = DoTime;

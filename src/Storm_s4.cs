@@ -28,7 +28,7 @@ public class Storm_s4 : NormalFaliy_Base
 
 		while ( true )
 		{
-			BulletFactory.CreateShot01(BulletFactory.ShotAType.ARROW, ShotAInfo.Color.ORANGE, transform.position, Dif_Speed, 0, 0, 0);
+			BulletFactory.CreateShot01(BulletFactory.ShotAType.ARROW, ShotAInfo.Color.ORANGE, transform.position, Dif_Speed, 0, 0, 0, null, ShotA.SDType.PLAYER);
 			yield return new WaitForSeconds(Dif_Span);
 		}
 	}

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using STGManager;
+using static STGManager;
 
 /// <summary>
 /// Boss base that adds timed drifting around a target rectangle, a staged death sequence and bomb

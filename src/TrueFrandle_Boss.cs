@@ -139,8 +139,8 @@ public class TrueFrandle_Boss : TrueBoss_Base
             float angle = GameMaster.RandomRangef(-35f, 35f);
             // Both bullets share one angle at different speeds, so each pair flies out as a short
             // line.
-            BulletFactory.CreateShot01(BulletFactory.ShotAType.NORMAL_M, ShotAInfo.Color.RED, getPosition(), Dif_Speed, angle);
-            BulletFactory.CreateShot01(BulletFactory.ShotAType.NORMAL_M, ShotAInfo.Color.RED, getPosition(), Dif_Speed * 0.8f, angle);
+            BulletFactory.CreateShot01(BulletFactory.ShotAType.NORMAL_M, ShotAInfo.Color.RED, getPosition(), Dif_Speed, angle, 0, 0, null, ShotA.SDType.PLAYER);
+            BulletFactory.CreateShot01(BulletFactory.ShotAType.NORMAL_M, ShotAInfo.Color.RED, getPosition(), Dif_Speed * 0.8f, angle, 0, 0, null, ShotA.SDType.PLAYER);
             yield return new WaitForSeconds(Dif_Span);
         }
     }
@@ -199,7 +199,7 @@ public class TrueFrandle_Boss : TrueBoss_Base
 
     private IEnumerator Case2At1()
     {
-        DMove(new Vector2(0f, -3.5f), new Vector2(0.3f, 0.25f), 0.4f, 185f, 20f);
+        DMove(new Vector2(0f, -3.5f), new Vector2(0.3f, 0.25f), 0.4f, 185f, 20f, 9999f);
         StartCoroutine("Case2At1FamiliaThread");
         yield return null;
     }
@@ -484,7 +484,7 @@ public class TrueFrandle_Boss : TrueBoss_Base
                 ShA.SetFirstShotData(Dif_Speed, side, 0f, 0f, null, ShotA.SDType.ABSOLUTE, true, true, null);
                 // 3 / speed makes the second stage start sooner for faster arrows, for example 0.6
                 // on Easy and 0.375 on Lunatic.
-                ShA.SetShotData(3 / Dif_Speed, null, GameMaster.RandomRangef(-3,3));
+                ShA.SetShotData(3 / Dif_Speed, null, GameMaster.RandomRangef(-3,3), null, null, null, ShotA.SDType.PLAYER);
                 ShA.AddTrail(trailColor);
                 ShA.FireShot();
                 // One burst lasts Dif_Num thirtieths of a second, about 0.47 seconds on Easy,

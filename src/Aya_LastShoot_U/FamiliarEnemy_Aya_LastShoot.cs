@@ -148,7 +148,7 @@ namespace Aya_LastShoot_U{
             }
             // Waits one frame after spawning before removing the parent bullet.
             yield return null;
-            Shot.Delete();
+            Shot.Delete(false);
         }
     }
 }

@@ -77,9 +77,9 @@ namespace Sakuya_CounterRipper_U
                 BulletFactory.CreateNWay01(BulletFactory.ShotAType.FIRE, ShotAInfo.Color.BLUE, Enemy.transform.position, Dif_WayNum, 360f/Dif_WayNum,
                                            Dif_Speed, angle);
                 // This ring matches the one above in count, spacing, speed and angle, and differs
-                // only by deleteTime: 0.1f.
+                // only by DelayTime: 0.1f.
                 BulletFactory.CreateNWay01(BulletFactory.ShotAType.FIRE, ShotAInfo.Color.BLUE, Enemy.transform.position, Dif_WayNum, 360f/Dif_WayNum,
-                                           Dif_Speed, angle, deleteTime: 0.1f);
+                                           Dif_Speed, angle, DelayTime: 0.1f);
                 // Turns by a third of the gap between ways. For example, 6 ways on Normal gives a
                 // 60° gap and a 20° step, so the pattern repeats every third volley.
                 angle += 360f/Dif_WayNum/3f;

@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using STGManager;
 
 namespace TrueBoss_Case1_U
 {

@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using STGManager;
 namespace TrueBoss_Case2_U
 {
     /// <summary>
@@ -83,7 +82,7 @@ namespace TrueBoss_Case2_U
         /// LR picks the color pair and also recolors the ongoing downward fire. The spread delay
         /// grows with ParaNum, about one frame at 30 fps per line.
         /// </summary>
-        public void Shoot(int ParaNum,float Speed,bool LR)
+        public void Shoot(int ParaNum,float Speed,bool LR = false)
         {
             ShotAInfo.Color Sco = ShotAInfo.Color.RED;
             if (LR)

@@ -1,5 +1,4 @@
 using System.Collections;
-using STGManager;
 using UnityEngine;
 namespace TrueBoss_Case3_U
 {

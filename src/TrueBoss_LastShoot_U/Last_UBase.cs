@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using STGManager;
 
 namespace TrueBoss_LastShoot_U
 {
@@ -141,8 +140,8 @@ namespace TrueBoss_LastShoot_U
                 ShotA ShA = BulletFactory.CreateShotA(Enemy.getPosition(),
                                             BulletFactory.ShotAType.EDGE_BLACK,
                                             ShotAInfo.Color.RED);
-                ShA.SetFirstShotData(Speed: Dif_Speed, Angle: GameMaster.RandomRangef(0, 360), Accel: Dif_Accel,
-                    SpeedLimit: 0f,SDT:ShotA.SDType.PLAYER,set:true,fs:true);
+                ShA.SetFirstShotData(setSpeed: Dif_Speed, setAngle: GameMaster.RandomRangef(0, 360), setAceleration: Dif_Accel,
+                    MaxOrMixSpeed: 0f,ShotDirectionType:ShotA.SDType.PLAYER,bCreateEffectEnabled:true,bMoveCreateEffecting:true);
                 ShA.AddTrail(Color.green);
                 ShA.FireShot();
                 yield return Dif_Span;
