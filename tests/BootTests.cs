@@ -52,9 +52,8 @@ namespace Tests
 			GameRun.NoExceptions();
 
 			run.Restart();
-			run.Run("wait 1");
-			Assert.Equal(3, GameMaster.gameConfig.ScreenResolution);
-			Assert.False(GameMaster.gameConfig.FullScreen);
+			run.Run("wait 2", "press Return");
+			Assert.Equal((1024, 768, false), (Screen.width, Screen.height, Screen.fullScreen));
 		}
 
 		[Fact]
