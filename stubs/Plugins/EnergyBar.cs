@@ -3,7 +3,5 @@ using UnityEngine;
 
 public class EnergyBar : MonoBehaviour
 {
-	public int valueMin = 0;
-	public int valueMax = 100;
 	public int valueCurrent = 50;
 }

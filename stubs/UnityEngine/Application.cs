@@ -5,11 +5,8 @@ namespace UnityEngine
 	{
 		public static string loadedLevelName { get { return Host.LoadedLevelName; } }
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool isPlaying { get { return true; } }
-		public static bool isEditor { get { return false; } }
 
 		public static void LoadLevel(string name) { Host.RequestLoad(name, false, false); }
-		public static void LoadLevelAdditive(string name) { Host.RequestLoad(name, true, false); }
 		public static AsyncOperation LoadLevelAsync(string name) { return Host.RequestLoad(name, false, true); }
 		public static AsyncOperation LoadLevelAdditiveAsync(string name) { return Host.RequestLoad(name, true, true); }
 

@@ -10,7 +10,6 @@ namespace UnityEngine
 
 	public sealed class AudioListener : Behaviour
 	{
-		public static float volume { get; set; } = 1f;
 	}
 
 	public sealed class AudioSource : Behaviour
@@ -18,8 +17,6 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		public float volume = 1f;
-		public float pitch = 1f;
-		public bool playOnAwake = true;
 		bool playing, paused;
 		float playedUntil, elapsed;
 
@@ -32,7 +29,6 @@ namespace UnityEngine
 				return clip != null && elapsed + (Time.realtimeSinceStartup - playedUntil) < clip.length;
 			}
 		}
-		public float time { get { return elapsed; } }
 
 		public void Play() { if (!paused) elapsed = 0f; playing = true; paused = false; playedUntil = Time.realtimeSinceStartup; }
 		public void Stop() { playing = false; paused = false; elapsed = 0f; }
@@ -42,6 +38,5 @@ namespace UnityEngine
 			elapsed += Time.realtimeSinceStartup - playedUntil;
 			paused = true;
 		}
-		public void PlayOneShot(AudioClip c) { }
 	}
 }

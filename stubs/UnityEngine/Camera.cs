@@ -5,15 +5,10 @@ namespace UnityEngine
 	{
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 		public RenderTexture targetTexture;
-		public float orthographicSize = 5f;
-		public bool orthographic;
-		public float depth;
-		public Color backgroundColor = Color.black;
 		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
 
-		/// <summary>The ray from the camera through a screen point (pixels), for either projection.</summary>
+		/// <summary>The ray from the camera through a screen point (pixels), for a perspective camera.</summary>
 		public Ray ScreenPointToRay(Vector3 position)
 		{
 			float pw = rect.width * Screen.width, ph = rect.height * Screen.height;
@@ -21,8 +16,6 @@ namespace UnityEngine
 			float ny = ph > 0f ? (position.y - rect.y * Screen.height) / ph * 2f - 1f : 0f;
 			float aspect = ph > 0f ? pw / ph : 1f;
 			Transform t = transform;
-			if (orthographic)
-				return new Ray(t.position + t.right * (nx * orthographicSize * aspect) + t.up * (ny * orthographicSize) + t.forward * nearClipPlane, t.forward);
 			float tan = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
 			Vector3 dir = t.forward + t.right * (nx * tan * aspect) + t.up * (ny * tan);
 			return new Ray(t.position + dir * nearClipPlane, dir);

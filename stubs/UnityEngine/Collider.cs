@@ -5,7 +5,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 		// The shape as a box around the transform, in local units (a unit cube, as a default BoxCollider).
 		public Vector3 center = Vector3.zero;
 		public Vector3 size = Vector3.one;
@@ -35,10 +34,6 @@ namespace UnityEngine
 	public sealed class Rigidbody : Component
 	{
 		public bool freezeRotation;
-		public bool isKinematic;
-		public bool useGravity = true;
-		public float mass = 1f;
-		public Vector3 velocity;
 	}
 
 	public struct Bounds
@@ -47,15 +42,8 @@ namespace UnityEngine
 		public Vector3 extents;
 
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
-		public Vector3 size { get { return extents * 2f; } set { extents = value * 0.5f; } }
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
-		public bool Contains(Vector3 p)
-		{
-			Vector3 lo = min, hi = max;
-			return p.x >= lo.x && p.x <= hi.x && p.y >= lo.y && p.y <= hi.y && p.z >= lo.z && p.z <= hi.z;
-		}
-		public bool IntersectRay(Ray ray) { return IntersectRay(ray, out _, out _); }
 
 		// Slab test: the distance along the ray to the first face it enters (0 if it starts inside).
 		internal bool IntersectRay(Ray ray, out float distance, out Vector3 normal)

@@ -14,10 +14,6 @@ namespace UnityEngine
 		public static void LogError(object message) { Host.Write(LogType.Error, Text(message)); }
 		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception exception) { Host.Write(LogType.Exception, exception.ToString()); }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void Break() { }
 		static string Text(object message) { return message == null ? "Null" : message.ToString(); }
 	}
 }

@@ -19,7 +19,6 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text) { return Clicked(text); }
 		public static bool Toggle(Rect position, bool value, string text) { return Clicked(text) ? !value : value; }
 		public static void Box(Rect position, string text) { }
-		public static void Label(Rect position, string text) { }
 		public static void BeginGroup(Rect position) { }
 		public static void EndGroup() { }
 

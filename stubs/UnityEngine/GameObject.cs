@@ -21,10 +21,6 @@ namespace UnityEngine
 			components.Add(m_Transform);
 			Host.Register(this);
 		}
-		public GameObject(string name, params Type[] types) : this(name)
-		{
-			foreach (var t in types) AddComponent(t);
-		}
 
 		public Transform transform { get { return m_Transform; } }
 		public GameObject gameObject { get { return this; } }
@@ -78,11 +74,6 @@ namespace UnityEngine
 			foreach (var c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		public Component GetComponent(string type)
-		{
-			foreach (var c in components) if (!c.destroyed && c.GetType().Name == type) return c;
-			return null;
-		}
 		public T GetComponent<T>()
 		{
 			foreach (var c in components) if (!c.destroyed && c is T t) return t;
@@ -124,15 +115,10 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value) { Messages.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { Messages.Send(this, methodName, value, true, options); }
 		public void SendMessage(string methodName, SendMessageOptions options) { Messages.Send(this, methodName, null, false, options); }
-		public void SendMessageUpwards(string methodName) { Messages.Upwards(this, methodName, null, false, SendMessageOptions.RequireReceiver); }
 		public void SendMessageUpwards(string methodName, object value) { Messages.Upwards(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { Messages.Upwards(this, methodName, value, true, options); }
-		public void BroadcastMessage(string methodName) { Messages.Broadcast(this, methodName, null, false, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string methodName, object value) { Messages.Broadcast(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { Messages.Broadcast(this, methodName, value, true, options); }
 
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject FindGameObjectWithTag(string tag)
+		public static GameObject FindWithTag(string tag)
 		{
 			foreach (var go in Host.LiveObjects()) if (go.tag == tag && go.activeInHierarchy) return go;
 			return null;
@@ -143,20 +129,10 @@ namespace UnityEngine
 			foreach (var go in Host.LiveObjects()) if (go.tag == tag && go.activeInHierarchy) list.Add(go);
 			return list.ToArray();
 		}
-		public static GameObject Find(string name)
-		{
-			foreach (var go in Host.LiveObjects()) if (go.name == name && go.activeInHierarchy) return go;
-			return null;
-		}
 
 		// Unity 4 shortcut properties.
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
 		internal override void MarkDestroyed()
 		{

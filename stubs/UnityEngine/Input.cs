@@ -28,18 +28,15 @@ namespace UnityEngine
 		public static bool GetKeyUp(string name) { return Now(name) == 0f && Before(name) != 0f; }
 		public static bool GetKeyUp(KeyCode key) { return GetKeyUp(Name(key)); }
 		public static bool GetButton(string name) { return GetKey(name); }
-		public static bool GetButtonDown(string name) { return GetKeyDown(name); }
-		public static bool GetButtonUp(string name) { return GetKeyUp(name); }
 		public static float GetAxis(string name) { return Now(name); }
 		public static float GetAxisRaw(string name) { return Now(name); }
-		public static bool anyKey { get { foreach (var v in current.Values) if (v != 0f) return true; return false; } }
-		public static Vector3 mousePosition { get; private set; }
+		/// <summary>No pointer is driven here: the mouse stays at the corner.</summary>
+		public static Vector3 mousePosition { get { return Vector3.zero; } }
 
 		/// <summary>Sets a key, button or axis (by name, case-insensitive) until it is set again.</summary>
 		public static void Set(string name, float value) { if (value == 0f) current.Remove(name); else current[name] = value; }
-		public static void SetMousePosition(Vector3 position) { mousePosition = position; }
 
 		internal static void EndFrame() { previous = new Dictionary<string, float>(current, StringComparer.OrdinalIgnoreCase); }
-		internal static void Reset() { current.Clear(); previous.Clear(); mousePosition = Vector3.zero; }
+		internal static void Reset() { current.Clear(); previous.Clear(); }
 	}
 }

@@ -13,8 +13,6 @@ namespace UnityEngine
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	/// <summary>A running coroutine; yielding it waits until it ends.</summary>
 	public sealed class Coroutine : YieldInstruction
@@ -63,8 +61,6 @@ namespace UnityEngine
 		internal bool awoken, started;
 		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 
-		public bool useGUILayout { get; set; } = true;
-
 		public Coroutine StartCoroutine(IEnumerator routine) { return Begin(routine, null); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
@@ -80,7 +76,6 @@ namespace UnityEngine
 			catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException); return null; }
 			return Begin(e, methodName);
 		}
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 
 		Coroutine Begin(IEnumerator routine, string methodName)
 		{
@@ -102,11 +97,6 @@ namespace UnityEngine
 		{
 			foreach (var c in coroutines) if (c.methodName == methodName) c.finished = true;
 		}
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (var c in coroutines) if (c.routine == routine) c.finished = true;
-		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.finished = true; }
 		public void StopAllCoroutines()
 		{
 			foreach (var c in coroutines) c.finished = true;
@@ -117,7 +107,6 @@ namespace UnityEngine
 		public void CancelInvoke() { Host.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
 		public bool IsInvoking(string methodName) { return Host.IsInvoking(this, methodName); }
-		public bool IsInvoking() { return Host.IsInvoking(this, null); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

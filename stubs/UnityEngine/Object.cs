@@ -32,7 +32,6 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) { return Cloner.Instantiate(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Instantiate(original, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Instantiate(original, null, null); }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t)
@@ -41,7 +40,6 @@ namespace UnityEngine
 			Host.ScheduleDestroy(obj, Time.time + t);
 		}
 		public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }
-		public static void DestroyObject(Object obj) { Destroy(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -59,14 +57,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			var list = new List<Object>();
-			foreach (var go in Host.LiveObjects())
-				if (go.activeInHierarchy) foreach (var c in go.components) if (type.IsInstanceOfType(c) && !c.destroyed) list.Add(c);
-			return list.ToArray();
-		}
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 
 		/// <summary>Called by the stand-in when the object is destroyed for good.</summary>
 		internal virtual void MarkDestroyed() { destroyed = true; }

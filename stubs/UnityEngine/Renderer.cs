@@ -10,7 +10,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		public int sortingLayerID;
 		public int sortingOrder;
-		public string sortingLayerName = "Default";
 
 		/// <summary>As in Unity, the first read gives this renderer its own copy of the shared material.</summary>
 		public Material material
@@ -27,7 +26,6 @@ namespace UnityEngine
 			set { m_SharedMaterial = value; m_MaterialOwned = true; }
 		}
 		public Material sharedMaterial { get { return m_SharedMaterial; } set { m_SharedMaterial = value; m_MaterialOwned = false; } }
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 		internal override void AfterClone() { m_MaterialOwned = false; }
 	}
 
@@ -41,10 +39,7 @@ namespace UnityEngine
 
 	public sealed class Sprite : Object { }
 
-	public class Shader : Object
-	{
-		public static Shader Find(string name) { return new Shader { name = name }; }
-	}
+	public class Shader : Object { }
 
 	public class Material : Object
 	{
@@ -65,17 +60,12 @@ namespace UnityEngine
 			offsets = new Dictionary<string, Vector2>(source.offsets);
 		}
 
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public void SetColor(string propertyName, Color value) { colors[propertyName] = value; }
 		public Color GetColor(string propertyName) { return colors.TryGetValue(propertyName, out var c) ? c : Color.white; }
 		public void SetFloat(string propertyName, float value) { floats[propertyName] = value; }
-		public float GetFloat(string propertyName) { return floats.TryGetValue(propertyName, out var f) ? f : 0f; }
 		public void SetTexture(string propertyName, Texture value) { textures[propertyName] = value; }
-		public Texture GetTexture(string propertyName) { return textures.TryGetValue(propertyName, out var t) ? t : null; }
 		public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
 		public Vector2 GetTextureOffset(string propertyName) { return offsets.TryGetValue(propertyName, out var o) ? o : Vector2.zero; }
-		public bool HasProperty(string propertyName) { return colors.ContainsKey(propertyName) || floats.ContainsKey(propertyName) || textures.ContainsKey(propertyName); }
 	}
 
 	public class Texture : Object

@@ -3,7 +3,6 @@
 namespace UnityEngine
 {
 	public enum TextAnchor { UpperLeft = 0, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum TextAlignment { Left = 0, Center = 1, Right = 2 }
 
 	[RequireComponent(typeof(MeshRenderer))]
 	public sealed class TextMesh : Component
@@ -11,9 +10,7 @@ namespace UnityEngine
 		public string text = "";
 		public Font font;
 		public int fontSize;
-		public float characterSize = 1f;
 		public TextAnchor anchor = TextAnchor.UpperLeft;
-		public TextAlignment alignment = TextAlignment.Left;
 		public Color color = Color.white;
 	}
 
@@ -25,11 +22,8 @@ namespace UnityEngine
 	public sealed class Mesh : Object
 	{
 		Vector3[] m_Vertices = new Vector3[0];
-		int[] m_Triangles = new int[0];
 
 		// As in Unity, reading gives a copy and writing copies in, so a caller's array is never shared.
 		public Vector3[] vertices { get { return (Vector3[])m_Vertices.Clone(); } set { m_Vertices = value == null ? new Vector3[0] : (Vector3[])value.Clone(); } }
-		public int[] triangles { get { return (int[])m_Triangles.Clone(); } set { m_Triangles = value == null ? new int[0] : (int[])value.Clone(); } }
-		public int vertexCount { get { return m_Vertices.Length; } }
 	}
 }

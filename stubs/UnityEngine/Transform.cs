@@ -77,8 +77,6 @@ namespace UnityEngine
 			foreach (var c in children) if (c.gameObject.name == n) return c;
 			return null;
 		}
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentRef) if (t == p) return true; return false; }
-		public void DetachChildren() { foreach (var c in children.ToArray()) c.parent = null; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public Vector3 TransformPoint(Vector3 p)
