@@ -1,5 +1,6 @@
 // The start program's commands: each line sets input the way a person would give it and runs frames.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
@@ -24,7 +25,7 @@ namespace Player
 		{
 			line = line.Trim();
 			if (line.Length == 0 || line.StartsWith("#")) return;
-			string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+			string[] w = Words(line);
 			string rest = line.Substring(w[0].Length).Trim();
 			switch (w[0].ToLowerInvariant())
 			{
@@ -41,6 +42,21 @@ namespace Player
 					break;
 				default: throw new FormatException("unknown command: " + line);
 			}
+		}
+
+		/// <summary>Splits a line into words; Unity's joystick keys are names with spaces ("joystick button 0",
+		/// "joystick 1 button 0") and stay one word.</summary>
+		static string[] Words(string line)
+		{
+			var w = new List<string>(line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
+			int j = w.FindIndex(x => x.Equals("joystick", StringComparison.OrdinalIgnoreCase));
+			int b = w.FindIndex(x => x.Equals("button", StringComparison.OrdinalIgnoreCase));
+			if (j > 0 && b > j && b + 1 < w.Count)
+			{
+				w[j] = string.Join(" ", w.GetRange(j, b + 2 - j));
+				w.RemoveRange(j + 1, b + 1 - j);
+			}
+			return w.ToArray();
 		}
 
 		static void Held(string name, float value, int frames)
