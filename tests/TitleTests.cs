@@ -17,14 +17,14 @@ namespace Tests
 		};
 
 		/// <summary>Presses each key for a frame and lets go for a frame; "~" waits for a menu to open.</summary>
-		static void Keys(string keys)
+		internal static void Keys(string keys)
 		{
 			foreach (var k in keys.Split(' ')) { Player.Game.Run(Key[k]); Player.Game.Run("wait 1"); }
 		}
 
 		/// <summary>From the Player's start through BootConfig, the logo and the title loader to the
 		/// main menu taking input.</summary>
-		static GUISelections ToMainMenu(GameRun run)
+		internal static GUISelections ToMainMenu(GameRun run)
 		{
 			run.Run("wait 2", "press Return", "wait 280");
 			var main = Menu<MainMenuOrderReceiver>();
@@ -37,6 +37,10 @@ namespace Tests
 		static AudioController[] Sounding(string name)
 		{
 			return Host.AllObjects().SelectMany(o => o.GetComponents<AudioController>()).Where(a => a.name == name && a.gameObject.activeInHierarchy).ToArray();
+		}
+		internal static ScoreInformations[] ShownScores()
+		{
+			return Host.AllObjects().Select(o => o.GetComponent<ScoreEnumerator>()).Single(e => e != null && e.gameObject.activeSelf).scoreAry;
 		}
 		static string[] Readouts(BaseSelectOrderReceiver r) { return r.Indicator.GetComponentsInChildren<TMPro.TextMeshPro>().Select(t => t.text).ToArray(); }
 
@@ -213,7 +217,7 @@ namespace Tests
 			run.Restart();
 			var main = ToMainMenu(run);
 			Keys("down down shot ~");
-			ScoreInformations Top() { return Host.AllObjects().Select(o => o.GetComponent<ScoreEnumerator>()).Single(e => e != null && e.gameObject.activeSelf).scoreAry[0]; }
+			ScoreInformations Top() { return ShownScores()[0]; }
 			Assert.Equal(("NoName", 100000), (Top().name, Top().score));
 			Keys("up ~ right ~");
 			Assert.Equal("MarisaHard", Top().name);

@@ -139,13 +139,19 @@ namespace Player
 		/// <summary>One page of the score table: ScoreEnumerator, whose row prefab holds the five texts.</summary>
 		static GameObject TitleScorePage()
 		{
+			var page = Host.Prefab("ScoreEnumerator");
+			Set(page.AddComponent<ScoreEnumerator>(), "ScoreTextPrefab", ScoreRow());
+			return page;
+		}
+
+		/// <summary>A row of the score table (the title's viewer and name entry): ScoreInformations and its five texts.</summary>
+		static GameObject ScoreRow()
+		{
 			var row = Host.Prefab("ScoreText");
 			var info = row.AddComponent<ScoreInformations>();
 			foreach (var field in new[] { "Rank", "Name", "Score", "Result", "Date" })
 				Set(info, field + "TMpro", Text(field, row));
-			var page = Host.Prefab("ScoreEnumerator");
-			Set(page.AddComponent<ScoreEnumerator>(), "ScoreTextPrefab", row);
-			return page;
+			return row;
 		}
 
 		static ScoreNameController[] TitleScoreLabels(string name, int n)
