@@ -301,6 +301,7 @@ namespace UnityEngine
 				if (!mb.started && Runs(mb)) { mb.started = true; Call(mb, MessagesOf(mb.GetType()).Start); }
 			if (Time.timeScale > 0f)
 				foreach (var mb in snapshot) if (mb.started && Runs(mb)) Call(mb, MessagesOf(mb.GetType()).FixedUpdate);
+			if (Input.GetKeyDown("mouse 0")) MouseDown();
 			foreach (var mb in snapshot) if (mb.started && Runs(mb)) Call(mb, MessagesOf(mb.GetType()).Update);
 
 			foreach (var e in invokes.ToArray())
@@ -336,6 +337,20 @@ namespace UnityEngine
 
 			EndOfFrame();
 			Input.EndFrame();
+		}
+
+		/// <summary>The left button went down: OnMouseDown to the nearest collider under the pointer, seen from the main camera.</summary>
+		static void MouseDown()
+		{
+			Camera cam = Camera.main;
+			if (cam == null) return;
+			Ray ray = cam.ScreenPointToRay(Input.mousePosition);
+			GameObject nearest = null;
+			float distance = float.PositiveInfinity;
+			foreach (var go in AllObjects())
+				foreach (var col in go.GetComponents<Collider>())
+					if (col.Raycast(ray, out RaycastHit hit, distance)) { distance = hit.distance; nearest = go; }
+			if (nearest != null) Messages.Send(nearest, "OnMouseDown", null, false, SendMessageOptions.DontRequireReceiver);
 		}
 
 		static void DestroyDue()

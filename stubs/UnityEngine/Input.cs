@@ -1,4 +1,4 @@
-// Engine stand-in: UnityEngine.Input - key, button and axis state that the host sets for each frame.
+// Engine stand-in: UnityEngine.Input - key, button, axis and pointer state that the host sets for each frame.
 using System;
 using System.Collections.Generic;
 
@@ -30,13 +30,15 @@ namespace UnityEngine
 		public static bool GetButton(string name) { return GetKey(name); }
 		public static float GetAxis(string name) { return Now(name); }
 		public static float GetAxisRaw(string name) { return Now(name); }
-		/// <summary>No pointer is driven here: the mouse stays at the corner.</summary>
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
+		static Vector3 mouse;
+		/// <summary>The pointer in screen pixels, where the host last put it (at first the corner).</summary>
+		public static Vector3 mousePosition { get { return mouse; } }
+		public static void SetMousePosition(float x, float y) { mouse = new Vector3(x, y, 0f); }
 
 		/// <summary>Sets a key, button or axis (by name, case-insensitive) until it is set again.</summary>
 		public static void Set(string name, float value) { if (value == 0f) current.Remove(name); else current[name] = value; }
 
 		internal static void EndFrame() { previous = new Dictionary<string, float>(current, StringComparer.OrdinalIgnoreCase); }
-		internal static void Reset() { current.Clear(); previous.Clear(); }
+		internal static void Reset() { current.Clear(); previous.Clear(); mouse = Vector3.zero; }
 	}
 }
