@@ -15,17 +15,21 @@ namespace Tests
 		readonly string previousDirectory = Environment.CurrentDirectory;
 		public readonly string Directory = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N"));
 
-		public GameRun(string directory = null)
+		readonly string scene;
+
+		/// <summary>Starts the game at scene 0, or with a scene name as the Player's --scene does.</summary>
+		public GameRun(string directory = null, string scene = null)
 		{
 			if (directory != null) Directory = directory;
+			this.scene = scene;
 			System.IO.Directory.CreateDirectory(Directory);
 			Environment.CurrentDirectory = Directory;
 			Host.Echo = false;
-			Player.Game.Start();
+			Player.Game.Start(scene);
 		}
 
 		/// <summary>Starts the game again in the same working directory, as a second run of the program.</summary>
-		public void Restart() { Player.Game.Start(); }
+		public void Restart() { Player.Game.Start(scene); }
 
 		public GameRun Run(params string[] commands)
 		{

@@ -1,15 +1,19 @@
 // The start program's commands: each line sets input the way a person would give it and runs frames.
 using System;
 using System.Globalization;
+using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 namespace Player
 {
 	public static class Game
 	{
-		/// <summary>Registers the placeholder scenes and builds scene 0, as Unity's player starts.</summary>
-		public static void Start()
+		/// <summary>Registers the placeholder scenes and builds scene 0, as Unity's player starts; with a
+		/// scene name, scene 0 hands on to that scene instead of BootConfig (see Scenes.Scene0).</summary>
+		public static void Start(string scene = null)
 		{
+			Scenes.StartScene = scene;
 			Scenes.Register();
 			Host.Boot(Scenes.First);
 		}
@@ -24,7 +28,8 @@ namespace Player
 		{
 			line = line.Trim();
 			if (line.Length == 0 || line.StartsWith("#")) return;
-			string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+			// A name with spaces is written in quotes: press "joystick button 0", axis "Mouse X" 1 30.
+			string[] w = Regex.Matches(line, "\"([^\"]*)\"|\\S+").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
 			string rest = line.Substring(w[0].Length).Trim();
 			switch (w[0].ToLowerInvariant())
 			{
@@ -35,6 +40,7 @@ namespace Player
 				case "down": Input.Set(w[1], w.Length > 2 ? Float(w, 2) : 1f); break;
 				case "up": Input.Set(w[1], 0f); break;
 				case "click": GUI.Click(rest); Frames(1); break;
+				case "mouse": Input.SetMousePosition(Float(w, 1), Float(w, 2)); break;
 				case "quit":
 					Host.Quit();
 					for (int i = 0; i < 600 && !Host.HasQuit; i++) Host.Step();
