@@ -202,9 +202,9 @@ namespace Tests
 			GameRun.NoExceptions();
 
 			run.Restart();
-			run.Run("wait 2", "press joystick button 0");
+			run.Run("wait 2", "press \"joystick button 0\"");
 			Assert.False(InputManager.KeyInputDown.Key1);
-			run.Run("wait 1", "press joystick button 2");
+			run.Run("wait 1", "press \"joystick button 2\"");
 			Assert.True(InputManager.KeyInputDown.Key1);
 		}
 

@@ -1,16 +1,19 @@
 // The start program's commands: each line sets input the way a person would give it and runs frames.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 namespace Player
 {
 	public static class Game
 	{
-		/// <summary>Registers the placeholder scenes and builds scene 0, as Unity's player starts.</summary>
-		public static void Start()
+		/// <summary>Registers the placeholder scenes and builds scene 0, as Unity's player starts; with a
+		/// scene name, scene 0 hands on to that scene instead of BootConfig (see Scenes.Scene0).</summary>
+		public static void Start(string scene = null)
 		{
+			Scenes.StartScene = scene;
 			Scenes.Register();
 			Host.Boot(Scenes.First);
 		}
@@ -25,7 +28,8 @@ namespace Player
 		{
 			line = line.Trim();
 			if (line.Length == 0 || line.StartsWith("#")) return;
-			string[] w = Words(line);
+			// A name with spaces is written in quotes: press "joystick button 0", axis "Mouse X" 1 30.
+			string[] w = Regex.Matches(line, "\"([^\"]*)\"|\\S+").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
 			string rest = line.Substring(w[0].Length).Trim();
 			switch (w[0].ToLowerInvariant())
 			{
@@ -36,27 +40,13 @@ namespace Player
 				case "down": Input.Set(w[1], w.Length > 2 ? Float(w, 2) : 1f); break;
 				case "up": Input.Set(w[1], 0f); break;
 				case "click": GUI.Click(rest); Frames(1); break;
+				case "mouse": Input.SetMousePosition(Float(w, 1), Float(w, 2)); break;
 				case "quit":
 					Host.Quit();
 					for (int i = 0; i < 600 && !Host.HasQuit; i++) Host.Step();
 					break;
 				default: throw new FormatException("unknown command: " + line);
 			}
-		}
-
-		/// <summary>Splits a line into words; Unity's joystick keys are names with spaces ("joystick button 0",
-		/// "joystick 1 button 0") and stay one word.</summary>
-		static string[] Words(string line)
-		{
-			var w = new List<string>(line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
-			int j = w.FindIndex(x => x.Equals("joystick", StringComparison.OrdinalIgnoreCase));
-			int b = w.FindIndex(x => x.Equals("button", StringComparison.OrdinalIgnoreCase));
-			if (j > 0 && b > j && b + 1 < w.Count)
-			{
-				w[j] = string.Join(" ", w.GetRange(j, b + 2 - j));
-				w.RemoveRange(j + 1, b + 1 - j);
-			}
-			return w.ToArray();
 		}
 
 		static void Held(string name, float value, int frames)
