@@ -24,14 +24,15 @@ namespace UnityEngine
 
 		public Transform transform { get { return m_Transform; } }
 		public GameObject gameObject { get { return this; } }
-		public string tag { get; set; } = "Untagged";
+		string m_Tag = "Untagged";
+		public string tag { get { return m_Tag; } set { if (m_Tag == value) return; m_Tag = value; Host.Tagged(this); } }
 		public int layer { get; set; }
 		public bool activeSelf { get { return activeSelfFlag; } }
 		public bool activeInHierarchy
 		{
 			get
 			{
-				for (Transform t = m_Transform; t != null; t = t.parentRef)
+				for (Transform t = m_Transform; (object)t != null; t = t.parentRef)
 					if (!t.gameObject.activeSelfFlag) return false;
 				return true;
 			}
@@ -120,13 +121,13 @@ namespace UnityEngine
 
 		public static GameObject FindWithTag(string tag)
 		{
-			foreach (var go in Host.LiveObjects()) if (go.tag == tag && go.activeInHierarchy) return go;
+			foreach (var go in Host.WithTag(tag)) if (go.activeInHierarchy) return go;
 			return null;
 		}
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			var list = new List<GameObject>();
-			foreach (var go in Host.LiveObjects()) if (go.tag == tag && go.activeInHierarchy) list.Add(go);
+			foreach (var go in Host.WithTag(tag)) if (go.activeInHierarchy) list.Add(go);
 			return list.ToArray();
 		}
 

@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public static class Host
 	{
-		sealed class MessageSet
+		internal sealed class MessageSet
 		{
 			public MethodInfo Awake, OnEnable, Start, Update, FixedUpdate, LateUpdate, OnGUI, OnDisable, OnDestroy,
 				OnWillRenderObject, OnRenderImage, OnApplicationQuit;
@@ -25,12 +25,18 @@ namespace UnityEngine
 		static readonly Dictionary<string, (string name, Action build)> scenes = new Dictionary<string, (string, Action)>(StringComparer.OrdinalIgnoreCase);
 		static List<GameObject> objects = new List<GameObject>();
 		static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+		// The awoken behaviours that have each per-frame message (in awaking order), and those not started yet
+		// that may run.
+		static List<MonoBehaviour> pendingStart = new List<MonoBehaviour>(), fixedUpdates = new List<MonoBehaviour>(),
+			updates = new List<MonoBehaviour>(), lateUpdates = new List<MonoBehaviour>(), renders = new List<MonoBehaviour>(), guis = new List<MonoBehaviour>();
+		// Objects by tag (the tag they were given; FindWithTag checks it is still theirs), "Untagged" left out.
+		static Dictionary<string, List<GameObject>> tagged = new Dictionary<string, List<GameObject>>();
 		static List<Coroutine> coroutines = new List<Coroutine>();
 		static List<InvokeEntry> invokes = new List<InvokeEntry>();
 		static List<(Object obj, float time)> destroyQueue = new List<(Object, float)>();
 		static List<LoadRequest> loads = new List<LoadRequest>();
 		static List<GameObject> loadingCreated;
-		static bool quitRequested, quitCancelled;
+		static bool quitRequested, quitCancelled, destroyedSome;
 
 		/// <summary>True while a scene builder runs: components wait for the scene's Awake pass.</summary>
 		public static bool Loading { get; private set; }
@@ -81,6 +87,9 @@ namespace UnityEngine
 			foreach (var go in objects) go.MarkDestroyed();
 			objects = new List<GameObject>();
 			behaviours = new List<MonoBehaviour>();
+			pendingStart = new List<MonoBehaviour>(); fixedUpdates = new List<MonoBehaviour>(); updates = new List<MonoBehaviour>();
+			lateUpdates = new List<MonoBehaviour>(); renders = new List<MonoBehaviour>(); guis = new List<MonoBehaviour>();
+			tagged = new Dictionary<string, List<GameObject>>();
 			coroutines = new List<Coroutine>();
 			invokes = new List<InvokeEntry>();
 			destroyQueue = new List<(Object, float)>();
@@ -150,6 +159,22 @@ namespace UnityEngine
 			}
 		}
 
+		internal static void Tagged(GameObject go)
+		{
+			if (go.tag == "Untagged") return;
+			if (!tagged.TryGetValue(go.tag, out var list)) tagged[go.tag] = list = new List<GameObject>();
+			list.Add(go);
+		}
+
+		/// <summary>The live objects that carry the tag, in the order they were given it.</summary>
+		internal static IEnumerable<GameObject> WithTag(string tag)
+		{
+			if (tag == "Untagged") { foreach (var go in LiveObjects()) if (go.tag == tag) yield return go; yield break; }
+			if (!tagged.TryGetValue(tag, out var list)) yield break;
+			for (int i = 0; i < list.Count; i++)
+				if (list[i].tag == tag && list[i].IsLive) yield return list[i];
+		}
+
 		/// <summary>Every live GameObject, for the start program and the tests.</summary>
 		public static IEnumerable<GameObject> AllObjects() { return LiveObjects().ToArray(); }
 
@@ -175,12 +200,20 @@ namespace UnityEngine
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 		}
 
+		static MessageSet Of(MonoBehaviour mb) { return mb.messages ?? (mb.messages = MessagesOf(mb.GetType())); }
+
 		internal static void Awaken(Component c)
 		{
 			if (!(c is MonoBehaviour mb) || mb.awoken || mb.destroyed) return;
 			mb.awoken = true;
 			behaviours.Add(mb);
-			var set = MessagesOf(mb.GetType());
+			var set = Of(mb);
+			pendingStart.Add(mb);
+			if (set.FixedUpdate != null) fixedUpdates.Add(mb);
+			if (set.Update != null) updates.Add(mb);
+			if (set.LateUpdate != null) lateUpdates.Add(mb);
+			if (set.OnWillRenderObject != null || set.OnRenderImage != null) renders.Add(mb);
+			if (set.OnGUI != null) guis.Add(mb);
 			Call(mb, set.Awake);
 			if (mb.EnabledFlag && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, set.OnEnable);
 		}
@@ -194,12 +227,16 @@ namespace UnityEngine
 				if (active)
 				{
 					if (!mb.awoken) Awaken(mb);
-					else if (mb.EnabledFlag) Call(mb, MessagesOf(mb.GetType()).OnEnable);
+					else if (mb.EnabledFlag)
+					{
+						if (!mb.started) pendingStart.Add(mb);
+						Call(mb, Of(mb).OnEnable);
+					}
 				}
 				else if (mb.awoken)
 				{
 					foreach (var co in mb.coroutines) co.finished = true;
-					if (mb.EnabledFlag) Call(mb, MessagesOf(mb.GetType()).OnDisable);
+					if (mb.EnabledFlag) Call(mb, Of(mb).OnDisable);
 				}
 			}
 			foreach (var child in go.transform.children.ToArray())
@@ -209,7 +246,8 @@ namespace UnityEngine
 		internal static void EnabledChanged(MonoBehaviour mb, bool enabled)
 		{
 			if (!mb.awoken || mb.destroyed || !mb.gameObject.activeInHierarchy) return;
-			var set = MessagesOf(mb.GetType());
+			var set = Of(mb);
+			if (enabled && !mb.started) pendingStart.Add(mb);
 			Call(mb, enabled ? set.OnEnable : set.OnDisable);
 		}
 
@@ -229,10 +267,11 @@ namespace UnityEngine
 		internal static void DestroyNow(Object obj)
 		{
 			if (!Object.Alive(obj)) return;
+			destroyedSome = true;
 			if (obj is GameObject go)
 			{
-				if (go.IsLive && go.activeInHierarchy) ForEachBehaviour(go, mb => { if (mb.EnabledFlag) Call(mb, MessagesOf(mb.GetType()).OnDisable); });
-				if (go.IsLive) ForEachBehaviour(go, mb => Call(mb, MessagesOf(mb.GetType()).OnDestroy));
+				if (go.IsLive && go.activeInHierarchy) ForEachBehaviour(go, mb => { if (mb.EnabledFlag) Call(mb, Of(mb).OnDisable); });
+				if (go.IsLive) ForEachBehaviour(go, mb => Call(mb, Of(mb).OnDestroy));
 				if (go.transform.parentRef != null) go.transform.parentRef.children.Remove(go.transform);
 				go.transform.parentRef = null;
 				MarkTree(go);
@@ -245,8 +284,8 @@ namespace UnityEngine
 			{
 				if (c is MonoBehaviour mb && mb.awoken && c.gameObject.IsLive)
 				{
-					if (mb.EnabledFlag && c.gameObject.activeInHierarchy) Call(mb, MessagesOf(mb.GetType()).OnDisable);
-					Call(mb, MessagesOf(mb.GetType()).OnDestroy);
+					if (mb.EnabledFlag && c.gameObject.activeInHierarchy) Call(mb, Of(mb).OnDisable);
+					Call(mb, Of(mb).OnDestroy);
 				}
 				c.gameObject.components.Remove(c);
 				c.MarkDestroyed();
@@ -284,9 +323,10 @@ namespace UnityEngine
 		}
 
 		// ---- the frame --------------------------------------------------------------------------
+		// Only live objects' behaviours are awoken, and destroying an object marks its components.
 		static bool Runs(MonoBehaviour mb)
 		{
-			return !mb.destroyed && mb.EnabledFlag && mb.gameObject.activeInHierarchy && mb.gameObject.IsLive;
+			return !mb.destroyed && mb.EnabledFlag && mb.gameObject.activeInHierarchy;
 		}
 
 		/// <summary>Runs one frame of 1/60 s.</summary>
@@ -296,12 +336,14 @@ namespace UnityEngine
 			FrameCount++;
 			Time.Advance();
 
-			var snapshot = behaviours.ToArray();
-			foreach (var mb in snapshot)
-				if (!mb.started && Runs(mb)) { mb.started = true; Call(mb, MessagesOf(mb.GetType()).Start); }
+			foreach (var mb in pendingStart.ToArray())
+				if (!mb.started && Runs(mb)) { mb.started = true; Call(mb, Of(mb).Start); }
+			// One that cannot run yet is put back when it is activated or enabled.
+			pendingStart.RemoveAll(mb => mb.started || !Runs(mb));
+			// Only the behaviours started above (those awake when the frame began) get the updates.
 			if (Time.timeScale > 0f)
-				foreach (var mb in snapshot) if (mb.started && Runs(mb)) Call(mb, MessagesOf(mb.GetType()).FixedUpdate);
-			foreach (var mb in snapshot) if (mb.started && Runs(mb)) Call(mb, MessagesOf(mb.GetType()).Update);
+				foreach (var mb in fixedUpdates.ToArray()) if (mb.started && Runs(mb)) Call(mb, Of(mb).FixedUpdate);
+			foreach (var mb in updates.ToArray()) if (mb.started && Runs(mb)) Call(mb, Of(mb).Update);
 
 			foreach (var e in invokes.ToArray())
 			{
@@ -316,22 +358,25 @@ namespace UnityEngine
 
 			foreach (var c in coroutines.ToArray())
 				if (!c.finished && !c.owner.destroyed && c.Ready()) c.Step();
-			foreach (var c in coroutines) if (c.owner.destroyed) c.finished = true;
+			foreach (var c in coroutines)
+			{
+				if (c.owner.destroyed) c.finished = true;
+				if (c.finished) c.owner.coroutines.Remove(c);
+			}
 			coroutines.RemoveAll(c => c.finished);
-			foreach (var mb in snapshot) mb.coroutines.RemoveAll(c => c.finished);
 
-			foreach (var mb in behaviours.ToArray()) if (mb.started && Runs(mb)) Call(mb, MessagesOf(mb.GetType()).LateUpdate);
+			foreach (var mb in lateUpdates.ToArray()) if (mb.started && Runs(mb)) Call(mb, Of(mb).LateUpdate);
 
-			foreach (var mb in behaviours.ToArray())
+			foreach (var mb in renders.ToArray())
 			{
 				if (!Runs(mb)) continue;
-				var set = MessagesOf(mb.GetType());
+				var set = Of(mb);
 				if (set.OnWillRenderObject != null) Call(mb, set.OnWillRenderObject);
 				if (set.OnRenderImage != null) Call(mb, set.OnRenderImage, new RenderTexture(Screen.width, Screen.height, 0), new RenderTexture(Screen.width, Screen.height, 0));
 			}
 
 			GUI.BeginFrame();
-			foreach (var mb in behaviours.ToArray()) if (Runs(mb)) Call(mb, MessagesOf(mb.GetType()).OnGUI);
+			foreach (var mb in guis.ToArray()) if (Runs(mb)) Call(mb, Of(mb).OnGUI);
 			GUI.EndFrame();
 
 			EndOfFrame();
@@ -359,13 +404,18 @@ namespace UnityEngine
 			// What a new scene's Awake destroyed (a duplicate singleton) is gone before its first frame.
 			DestroyDue();
 
-			if (objects.Any(o => o.destroyed)) objects.RemoveAll(o => o.destroyed);
-			behaviours.RemoveAll(b => b.destroyed);
+			if (destroyedSome)
+			{
+				destroyedSome = false;
+				objects.RemoveAll(o => o.destroyed);
+				foreach (var list in tagged.Values) list.RemoveAll(o => o.destroyed);
+				foreach (var list in new[] { behaviours, pendingStart, fixedUpdates, updates, lateUpdates, renders, guis }) list.RemoveAll(b => b.destroyed);
+			}
 
 			if (quitRequested)
 			{
 				quitRequested = quitCancelled = false;
-				foreach (var mb in behaviours.ToArray()) if (mb.gameObject.IsLive) Call(mb, MessagesOf(mb.GetType()).OnApplicationQuit);
+				foreach (var mb in behaviours.ToArray()) if (mb.gameObject.IsLive) Call(mb, Of(mb).OnApplicationQuit);
 				if (!quitCancelled) { HasQuit = true; Write(LogType.Log, "Host: the application quit"); }
 			}
 		}
