@@ -25,6 +25,7 @@ namespace Tests
 			return run;
 		}
 
+		static readonly Vector2 Up = new Vector2(0f, 1f);
 		static GameObject Named(string name) { return Host.AllObjects().First(o => o.name == name); }
 		static BasePlayerUnit Unit() { return GameObject.FindWithTag("Player").GetComponent<BasePlayerUnit>(); }
 		static Vector3 At() { return GameObject.FindWithTag("Player").transform.position; }
@@ -125,10 +126,12 @@ namespace Tests
 			Assert.All(shots, s => Assert.Equal("ReimuShot0(Clone)", s.name));
 
 			var unit = Unit();
-			run.Run("hold Shot 45");
+			run.Run("down Shot", "wait 35");
+			Assert.True(Playing("ChargeHalf"));
+			run.Run("wait 10");
 			Assert.True(Playing("ChargeSet"));
 			Assert.Equal(4.3f, unit.MP, 3);
-			run.Run("wait 1");
+			run.Run("up Shot", "wait 1");
 			Assert.Equal(4.0f, unit.MP, 3);
 			Assert.Equal(3, Active<BoomerangController>().Length);
 
@@ -148,5 +151,192 @@ namespace Tests
 			Assert.Equal(0.2f, unit.MP, 4);
 			GameRun.NoExceptions();
 		}
+			[Fact]
+		public void MarisaShots_BurstOfTwo_ChargeFiresAPiercingShotForMP_ThatHitsEachEnemyOnce()
+		{
+			using var run = Play(GameMaster.ePlayerID.Marisa);
+			run.Run("press Shot");
+			var shots = Seen<MyShot1>(run, 40);
+			Assert.Equal(2, shots.Count);
+			Assert.All(shots, s => Assert.Equal("MarisaShot0(Clone)", s.name));
+
+			var enemy = Await<DownUpper_s1>(run, e => e.transform.position.y < 1.2f);
+			var unit = Unit();
+			run.Run("axis MoveHorizontal 1 20", "down Shot", "wait 45", "axis MoveHorizontal -1 20");
+			Assert.True(Playing("ChargeSet"));
+			Assert.Equal(3000, enemy.GetHP());
+			float mp = unit.MP;
+			run.Run("up Shot");
+			var pierce = Seen<MyShot2>(run, 10);
+			Assert.StartsWith("MarisaChargeShot", Assert.Single(pierce).name);
+			Assert.Equal(mp - 0.3f, unit.MP, 3);
+			Assert.Equal(2000, enemy.GetHP());
+			GameRun.NoExceptions();
+		}
+
+		[Fact]
+		public void ReimuBomb_SpendsAnMP_ClearsBullets_SlashesEnemiesAround_Invincible_RefusedWhileRunningOrWithoutMP()
+		{
+			using var run = Play(GameMaster.ePlayerID.Reimu);
+			var enemy = Await<DownUpper_s1>(run, e => e.transform.position.y < 1.5f);
+			run.Run("axis MoveVertical 1 20");
+			var unit = Unit();
+			var bullet = Fire(new Vector2(4f, 4f), 1f, 180f);
+			run.Run("wait 2", "press Bomb");
+			Assert.Equal(3, unit.iMP);
+			Assert.Single(Active<CutIn_Sprite_Controller>());
+			run.Run("wait 20", "press Bomb", "wait 20");
+			Assert.Equal(3, unit.iMP);
+			Assert.False(bullet.gameObject.activeSelf);
+			Assert.True(enemy == null || !enemy.gameObject.activeInHierarchy);
+
+			int lives = unit.iHP;
+			Fire((Vector2)At() + Up, 6f, 0f, ShotA.SDType.PLAYER);
+			run.Run("wait 20");
+			Assert.Equal(lives, unit.iHP);
+
+			run.Run("wait 60");
+			unit.iMP = 0;
+			run.Run("press Bomb", "wait 2");
+			Assert.Equal(0, unit.iMP);
+			Assert.Empty(Active<CutIn_Sprite_Controller>());
+			GameRun.NoExceptions();
+		}
+
+		[Fact]
+		public void MarisaBomb_SpendsAnMP_SlowsThePlayer_ItsThunderColumnDestroysWhatIsAbove_RefusedWhileRunning()
+		{
+			using var run = Play(GameMaster.ePlayerID.Marisa);
+			var enemy = Await<DownUpper_s1>(run, e => e.transform.position.y < 1.5f);
+			var unit = Unit();
+			run.Run("press Bomb", "wait 10");
+			Assert.Equal(3, unit.iMP);
+			Assert.Equal(6f * 0.8f, unit.Speed, 3);
+			run.Run("press Bomb", "wait 40");
+			Assert.Equal(3, unit.iMP);
+			Assert.True(enemy == null || !enemy.gameObject.activeInHierarchy);
+			run.Run("wait 60");
+			Assert.Equal(6f, unit.Speed, 3);
+			GameRun.NoExceptions();
+		}
+
+		[Fact]
+		public void EnemyBullets_FlyRunTheirTasksAndLeave_AHitCostsALifeWithKnockBack_TheLastOneEndsInPlayerIsDead()
+		{
+			using var run = Play(GameMaster.ePlayerID.Reimu, 200);
+			var shot = BulletFactory.CreateShotA(new Vector2(-4f, 4f), BulletFactory.ShotAType.KNIFE, ShotAInfo.Color.BLUE);
+			shot.SetFirstShotData(3f, 0f, 0f);
+			shot.SetShotData(0.5f, 6f, 90f, 0f);
+			shot.FireShot();
+			run.Run("wait 30");
+			Assert.Equal(-2.5f, shot.transform.position.x, 1);
+			run.Run("wait 30");
+			Assert.True(shot.SleepingInPool && !shot.gameObject.activeSelf);
+
+			var unit = Unit();
+			var at = At();
+			var hit = Fire((Vector2)at + Up * 1.5f, 6f, 0f, ShotA.SDType.PLAYER);
+			run.Run("wait 30");
+			Assert.Equal(1, unit.iHP);
+			Assert.True(Playing("PlayerDamage"));
+			Assert.False(hit.gameObject.activeSelf);
+			run.Run("wait 20");
+			Assert.True((At() - at).magnitude > 1f);
+			Fire((Vector2)At() + Up, 6f, 0f, ShotA.SDType.PLAYER);
+			run.Run("wait 20");
+			Assert.Equal(1, unit.iHP);
+
+			run.Run("wait 120");
+			Fire((Vector2)At() + Up, 6f, 0f, ShotA.SDType.PLAYER);
+			run.Run("wait 160");
+			Assert.Equal(0, unit.iHP);
+			Fire((Vector2)At() + Up, 6f, 0f, ShotA.SDType.PLAYER);
+			run.Run("wait 20");
+			Assert.Null(GameObject.FindWithTag("Player"));
+			Assert.True(Playing("PlayerDead"));
+			Assert.False(STGManager.IsPausing);
+			run.Run("wait 35");
+			for (int i = 0; i < 20 && !STGManager.IsPausing; i++) run.Run("wait 1");
+			Assert.True(STGManager.IsPausing);
+			Assert.Equal(0f, Time.timeScale);
+			GameRun.NoExceptions();
+		}
+
+		[Fact]
+		public void Graze_ABulletPassingTheGrazeCircleRaisesGlazeRateOnce_ShowsASpark_RaisesTheShotLevel_ThenDecays()
+		{
+			using var run = Play(GameMaster.ePlayerID.Reimu, 200);
+			var unit = Unit();
+			var shot = Fire((Vector2)At() + new Vector2(-2f, 0.4f), 6f, 0f);
+			for (int i = 0; i < 30 && !shot.IsGlazed; i++) run.Run("wait 1");
+			Assert.Equal(0.6f, unit.GlazeRate, 1);
+			Assert.Single(Active<GlazeEffectController>());
+			Assert.Equal((int)(1000 * unit.GlazeRate), Named("GlazeGauge").GetComponent<EnergyBar>().valueCurrent);
+			run.Run("press Shot");
+			Assert.Equal("ReimuShot1(Clone)", Seen<PlayerShot1>(run, 1).Single().name);
+			float rate = unit.GlazeRate;
+			run.Run("wait 30");
+			Assert.Equal(rate - 0.5f, unit.GlazeRate, 2);
+			Assert.Equal(2, unit.iHP);
+			run.Run("wait 30");
+			Assert.Equal(0f, unit.GlazeRate);
+			GameRun.NoExceptions();
+		}
+
+		[Fact]
+		public void Items_AShotDownEnemyLeavesACounter_ItsItemsRiseFallAndComeToThePlayer_BigItemsAddALifeOrMP()
+		{
+			using var run = Play(GameMaster.ePlayerID.Reimu);
+			var enemy = Await<DownUpper_s1>(run, e => e.transform.position.y < 1.2f);
+			var unit = Unit();
+			run.Run("press Shot", "wait 30");
+			Assert.Single(Active<CounterGenerator>());
+			var first = Await<ItemController>(run, i => true);
+			float y = first.transform.position.y;
+			var items = Seen<ItemController>(run, 10);
+			Assert.True(first.transform.position.y > y);
+			items.AddRange(Seen<ItemController>(run, 30).Except(items));
+			Assert.Empty(Active<CounterGenerator>());
+			run.Run("wait 240");
+			Assert.All(items, i => Assert.False(i.gameObject.activeSelf));
+			Assert.Equal(items.Count, unit.fHP);
+
+			int lives = unit.iHP;
+			Fire((Vector2)At() + Up, 6f, 0f, ShotA.SDType.PLAYER);
+			run.Run("wait 20");
+			Assert.Equal(lives - 1, unit.iHP);
+			ItemFactory.CreateBigItem((Vector2)At() + Up, ItemFactory.eBigItemType.HP);
+			ItemFactory.CreateBigItem((Vector2)At() + Up, ItemFactory.eBigItemType.BG);
+			float mp = unit.MP;
+			run.Run("wait 120");
+			Assert.Equal(lives, unit.iHP);
+			Assert.Equal(System.Math.Min(mp + 1f, 5f), unit.MP, 3);
+			Assert.Empty(Active<BigItemController>());
+			GameRun.NoExceptions();
+		}
+
+		[Fact]
+		public void Score_KillsInAChainMultiplyAtItsEnd_PassingAnExtendAddsALifeAndAnIcon_TheHUDFollows()
+		{
+			using var run = Play(GameMaster.ePlayerID.Marisa);
+			GameMaster.gameConfig.IsInvincible = true;   // the config's invincibility: enemy fire plays no part here
+			Await<Wyvern_SideToDown_s1>(run, w => Mathf.Abs(w.transform.position.x) < 1.6f);
+			var unit = Unit();
+			run.Run("press Bomb", "wait 70");
+			Assert.Empty(Active<LesserEnemy>());
+			Assert.Equal("6", Named("Leverage").GetComponent<TextMesh>().text);
+			run.Run("wait 60");
+			Assert.Equal(8000 * 6, ScoreManager.CurrentScore);
+			Assert.Equal("48000", Named("CurrentScore").GetComponent<TextMesh>().text);
+			Assert.Equal((4, 3), (unit.MaxHP, unit.iHP));
+			var icons = Active<HPIconController>();
+			Assert.Equal(4, icons.Length);
+			Assert.Equal(unit.iHP + 1, icons.Count(i => i.GetComponentInChildren<SpriteRenderer>().enabled));
+			Assert.Equal("50000", Named("NextExtend").GetComponent<TextMesh>().text);
+			Assert.Equal((int)(unit.MP / 5f * 10000), Named("MPGauge").GetComponent<EnergyBar>().valueCurrent);
+			GameRun.NoExceptions();
+		}
+
+		static void L(object o) { System.IO.File.AppendAllText("/tmp/stage.log", o + "\n"); }
 	}
 }
