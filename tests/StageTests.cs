@@ -337,6 +337,65 @@ namespace Tests
 			GameRun.NoExceptions();
 		}
 
-		static void L(object o) { System.IO.File.AppendAllText("/tmp/stage.log", o + "\n"); }
+		[Fact]
+		public void BulletPool_ADeleteBeforeABulletIsLiveWaitsForIt_ThePoolExtendsPastItsSize()
+		{
+			using var run = Play(GameMaster.ePlayerID.Reimu, 10);
+			var shot = BulletFactory.CreateShotA(new Vector2(0f, 4f), BulletFactory.ShotAType.ARROW, ShotAInfo.Color.GREEN);
+			shot.SetFirstShotData(1f, 0f, 0f, null, null, ShotA.SDType.ABSOLUTE, true);
+			shot.FireShot();
+			shot.DeleteBullet(true);
+			run.Run("wait 5");
+			Assert.True(shot.gameObject.activeSelf && !shot.SleepingInPool);
+			run.Run("wait 15");
+			Assert.True(!shot.gameObject.activeSelf && shot.SleepingInPool);
+
+			for (int i = 0; i < 1001; i++) Fire(new Vector2(0f, 4f), 1f, 90f);
+			Assert.Equal(1001, BulletFactory.ShotAList.Count);
+			Assert.Equal(1, GameRun.Logged("ShotA Pool Extend 1001"));
+			run.Run("wait 2");
+			GameRun.NoExceptions();
+		}
+
+		[Fact]
+		public void Collision_ABulletThatPassesThePlayerWithinOneFrameStillHits()
+		{
+			using var run = Play(GameMaster.ePlayerID.Reimu, 200);
+			int lives = Unit().iHP;
+			Fire((Vector2)At() + new Vector2(-1f, 0f), 120f, 0f);
+			run.Run("wait 3");
+			Assert.Equal(lives - 1, Unit().iHP);
+			GameRun.NoExceptions();
+		}
+
+		[Fact]
+		public void MPRules_AChargeShotBorrowsAWholeMP_GainsStopAtMaxMP()
+		{
+			using var run = Play(GameMaster.ePlayerID.Marisa);
+			var unit = Unit();
+			unit.iMP = 1;
+			unit.fMP = 0.1f;
+			run.Run("hold Shot 45", "wait 1");
+			Assert.Equal(0, unit.iMP);
+			Assert.Equal(0.8f, unit.fMP, 4);
+			unit.gameObject.SendMessage("AddMPf", 9f);
+			Assert.Equal((5, 0f), (unit.iMP, unit.fMP));
+			GameRun.NoExceptions();
+		}
+
+		[Fact]
+		public void ScoreRules_OneGainPastTwoThresholdsExtendsTwice_TheMultiplierStopsAt99()
+		{
+			using var run = Play(GameMaster.ePlayerID.Reimu, 10);
+			STGManager.EnemyDestroy(null, 60000);
+			run.Run("wait 40");
+			var unit = Unit();
+			Assert.Equal((60000, 5, 4), (ScoreManager.CurrentScore, unit.MaxHP, unit.iHP));
+			Assert.Equal(5, Active<HPIconController>().Length);
+			Assert.Equal("100000", Named("NextExtend").GetComponent<TextMesh>().text);
+			for (int i = 0; i < 120; i++) STGManager.EnemyDestroy(null, 0);
+			Assert.Equal(99, ScoreManager.PointLeverage);
+			GameRun.NoExceptions();
+		}
 	}
 }
