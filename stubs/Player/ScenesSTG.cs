@@ -17,19 +17,23 @@ namespace Player
 		static void MainSTG()
 		{
 			Sounds(new string[0], STGSounds);
-			var stg = STGManagerObj();
+			var stg = Obj("STGManager", null, "STGManager").AddComponent<STGManager>();
+			CamerasAndMasks(stg);
 			Set(stg, "PlayerUnitPrefabs", new[] { ReimuUnit(), MarisaUnit() });
 			Obj("CollisionManager").AddComponent<CollisionManager>();
 			PauseManagerObj();
 			UIManagerObj();
 			ScoreManagerObj();
-			Factories();
+			Bullets();
+			ItemsParticlesCounters();
+			EnemyPools();
 		}
 
-		// ---- managers, cameras and masks -----------------------------------------------------
-		static STGManager STGManagerObj()
+		// ---- cameras, masks and the pause side ----------------------------------------------------
+		/// <summary>The cameras STGManager moves and shakes (Camera_Controller), the burn effect and the
+		/// three full-screen masks it fades.</summary>
+		static void CamerasAndMasks(STGManager stg)
 		{
-			var stg = Obj("STGManager", null, "STGManager").AddComponent<STGManager>();
 			Set(stg, "MainCamera", Obj("MainCamera"));
 			var stgCamera = Obj("STGCamera");
 			stgCamera.AddComponent<Camera_Controller>();
@@ -41,10 +45,10 @@ namespace Player
 			Set(stg, "BackGroundBlackMaskSRer", Add<SpriteRenderer>("BackGroundBlackMask"));
 			Set(stg, "ForeGroundBlackMaskSRer", Add<SpriteRenderer>("ForeGroundBlackMask"));
 			Set(stg, "ForeGroundWhiteMaskSRer", Add<SpriteRenderer>("ForeGroundWhiteMask"));
-			return stg;
 		}
 
-		/// <summary>The pause side: its menus (PauseSelections, LoseSelections) come with the pause menus.</summary>
+		/// <summary>What STGManager.PlayerIsDead and a pause dereference, up to the menus: PauseSelections and
+		/// LoseSelections (GUISelections with their receivers) come with the pause menus.</summary>
 		static PauseManager PauseManagerObj()
 		{
 			var pause = Obj("PauseManager").AddComponent<PauseManager>();
@@ -127,14 +131,22 @@ namespace Player
 		}
 
 		// ---- factories, pools and their prefabs -----------------------------------------------
-		static void Factories()
+		/// <summary>The enemy-bullet pool with one prefab per ShotAType, and the player's damage spheres.</summary>
+		static void Bullets()
 		{
 			var bullets = Obj("BulletFactory").AddComponent<BulletFactory>();
 			var types = new GameObject[12];   // one per ShotAType value
 			for (int i = 0; i < types.Length; i++) types[i] = ShotAType("ShotA" + i);
 			Set(bullets, "ShotAPrefabs", types);
 			Set(bullets, "DefaultShotA", DefaultShotA());
+			var sphere = Host.Prefab("DamageSphere");
+			Circle(sphere);
+			sphere.AddComponent<DamageSphereController>();
+			Set(Obj("DamageSphereFactory").AddComponent<DamageSphereFactory>(), "DamageSpherePrefab", sphere);
+		}
 
+		static void ItemsParticlesCounters()
+		{
 			var items = Obj("ItemFactory").AddComponent<ItemFactory>();
 			Set(items, "DefaultItemPrefab", Add<ItemController>("Item", Host.Prefab("Item")).gameObject);
 			Set(items, "BigHP_ItemPrefab", BigItem("BigHPItem", "HP"));
@@ -155,7 +167,12 @@ namespace Player
 			Set(Obj("ParticleFactory").AddComponent<ParticleFactory>(), "Prefabs", particles);
 
 			Set(Obj("CounterFactory").AddComponent<CounterFactory>(), "insCounterPrefab", Add<CounterGenerator>("Counter", Host.Prefab("Counter")).gameObject);
+		}
 
+		/// <summary>The familiar pools, the InstanceManager pool of graze sparks with the PrefabCarrier that
+		/// names them, and the lesser enemies' character sprites.</summary>
+		static void EnemyPools()
+		{
 			var familiars = new[] { Familiar<MagicCircle_FamiliarEnemy>("MagicCircle"), Familiar<VoidEnemy_Familiar>("VoidFamiliar"), Familiar<EnemyCircle_FamiliarEnemy>("EnemyCircle") };
 			var pool = Obj("PoolEnemyFactory").AddComponent<PoolEnemyFactory>();
 			Set(pool, "ObjectEnemyPrefab", familiars);
@@ -168,11 +185,6 @@ namespace Player
 			carrier.GlazeEffect.AddComponent<GlazeEffectController>();
 			carrier.BigFailyCircle = Host.Prefab("BigFailyCircle");
 			Obj("InstanceManager").AddComponent<InstanceManager>().caches = new[] { new InstanceManager.ObjectData { prefab = carrier.GlazeEffect, cacheSize = 64 } };   // placeholder size
-
-			var sphere = Host.Prefab("DamageSphere");
-			Circle(sphere);
-			sphere.AddComponent<DamageSphereController>();
-			Set(Obj("DamageSphereFactory").AddComponent<DamageSphereFactory>(), "DamageSpherePrefab", sphere);
 
 			var chara = Host.Prefab("FailyCharacter");
 			chara.AddComponent<SpriteRenderer>();
