@@ -110,7 +110,10 @@ namespace Tests
 			Assert.Equal(GameMaster.eDifficulty.Hard, GameMaster.GameDifficulty);
 			Assert.Equal(GameMaster.ePlayerID.Marisa, GameMaster.playerUnitID);
 			Assert.Equal(1, GameMaster.NowStage);
-			Assert.Equal(1, GameRun.Logged("Level 'STGLoadScene'")); // STGLoadScene: stage-play issue
+			Assert.Equal("STGLoadScene", Application.loadedLevelName);
+			run.Run("wait 120");
+			Assert.Equal(1, GameRun.Count<Stage1>());
+			Assert.NotNull(GameObject.FindWithTag("Player").GetComponent<PlayerUnitTypeB_2>());
 			GameRun.NoExceptions();
 		}
 
@@ -132,7 +135,7 @@ namespace Tests
 			run.Run("wait 40");
 			Assert.Equal(GameMaster.eGameMode.Practice, GameMaster.GameMode);
 			Assert.Equal((GameMaster.eDifficulty.Easy, GameMaster.ePlayerID.Reimu, 2), (GameMaster.GameDifficulty, GameMaster.playerUnitID, GameMaster.NowStage));
-			Assert.Equal(1, GameRun.Logged("Level 'STGLoadScene'")); // STGLoadScene: stage-play issue
+			Assert.Equal("STGLoadScene", Application.loadedLevelName);
 			GameRun.NoExceptions();
 		}
 

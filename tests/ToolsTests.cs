@@ -22,15 +22,15 @@ namespace Tests
 			Assert.Equal(0, GameRun.Count<MasterLoader>());
 			Assert.Equal("Medium", Named<TextMesh>("QualityText").text);
 
-			run.Run("press 2", "press 3", "press r", "press 9", "wait 1");
+			run.Run("press 2", "press 3", "press r", "wait 1");
+			Assert.Equal("High", Named<TextMesh>("QualityText").text);
+			run.Run("press 9", "wait 2");
 			Assert.Equal(GameMaster.ePlayerID.Marisa, GameMaster.playerUnitID);
 			Assert.Equal(GameMaster.eDifficulty.Hard, GameMaster.GameDifficulty);
 			Assert.Equal(9, GameMaster.NowStage);
 			Assert.Equal(GameMaster.eGameMode.Performance, GameMaster.GameMode);
-			Assert.Equal("High", Named<TextMesh>("QualityText").text);
 			Assert.True(GameMaster.effectOption.BossDistortion);
-			// STGLoadScene: stage-play issue
-			Assert.Equal(1, GameRun.Logged("Level 'STGLoadScene' (-1) couldn't be loaded"));
+			Assert.Equal("STGLoadScene", Application.loadedLevelName);
 			GameRun.NoExceptions();
 		}
 
