@@ -24,6 +24,7 @@ namespace Player
 			UIManagerObj();
 			ScoreManagerObj();
 			Factories();
+			TalkScenes();
 		}
 
 		// ---- managers, cameras and masks -----------------------------------------------------
