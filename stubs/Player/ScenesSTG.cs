@@ -27,6 +27,7 @@ namespace Player
 			Bullets();
 			ItemsParticlesCounters();
 			EnemyPools();
+			TalkScenes();
 		}
 
 		// ---- cameras, masks and the pause side ----------------------------------------------------
