@@ -56,6 +56,7 @@ namespace Player
 			pauseCamera.SetActive(false);
 			Set(pause, "PauseCamera", pauseCamera);
 			Set(pause, "MaskSRer", Add<SpriteRenderer>("PauseMask"));
+			PauseMenus(pause);
 			return pause;
 		}
 
