@@ -56,7 +56,7 @@ namespace Tests
 		}
 
 		/// <summary>Fires one enemy bullet through the game's BulletFactory.</summary>
-		static ShotA Fire(Vector2 from, float speed, float angle, ShotA.SDType aim = ShotA.SDType.ABSOLUTE)
+		internal static ShotA Fire(Vector2 from, float speed, float angle, ShotA.SDType aim = ShotA.SDType.ABSOLUTE)
 		{
 			var shot = BulletFactory.CreateShotA(from, BulletFactory.ShotAType.NORMAL_M, ShotAInfo.Color.RED);
 			shot.SetFirstShotData(speed, angle, 0f, 0f, null, aim);
