@@ -77,7 +77,8 @@ namespace Tests
 
 			run.Run("press Pause", "wait 40", "axis MoveVertical 1 1", "press Shot", "wait 40", "press Shot", "wait 30");
 			Assert.Equal("TitleLoadScene", Application.loadedLevelName);
-			Assert.Equal(1, GameRun.Logged("Level 'Title' (-1) couldn't be loaded"));
+			run.Run("wait 5");
+			Assert.Equal(1, GameRun.Count<TitleManager>());
 			GameRun.NoExceptions();
 		}
 
@@ -127,7 +128,8 @@ namespace Tests
 			{
 				run.Run("axis MoveVertical 1 1", "press Shot", "wait 30");
 				Assert.Equal((1000, GameMaster.ScoreData.eResult.STAGE1), (GameMaster.STG_Score, GameMaster.STG_Result));
-				Assert.Equal(1, GameRun.Logged("Level 'NameEntry' (-1) couldn't be loaded"));   // NameEntry: endings issue
+				Assert.Equal("NameEntry", Application.loadedLevelName);
+				Assert.Equal("1000", Named("ScoreTMP").GetComponent<TMPro.TextMeshPro>().text);
 				Assert.Equal(0, GameRun.Logged("scene TitleLoadScene built"));
 				GameRun.NoExceptions();
 			}
