@@ -93,7 +93,7 @@ public class iTween : MonoBehaviour
         {
             var p = (Vector3[])args["path"];
             if (p.Length == 1) { end = A(p[0]); to = A(p[0]); mask[0] = mask[1] = mask[2] = true; }
-            else if (p.Length > 1) { path = p; ctrl = Controls(p); }
+            else if (p.Length > 1) path = p;
         }
         else if (kind == Kind.MoveFrom)
         {
@@ -130,7 +130,21 @@ public class iTween : MonoBehaviour
     // Captures start values once the delay has passed.
     void Begin()
     {
-        if (kind == Kind.Value || kind == Kind.MoveFrom || path != null) return;
+        if (path != null)
+        {
+            // As iTween does by default ("movetopath"), the path starts from where the object is.
+            Vector3 at = Get();
+            if (at != path[0])
+            {
+                var p = new Vector3[path.Length + 1];
+                p[0] = at;
+                path.CopyTo(p, 1);
+                path = p;
+            }
+            ctrl = Controls(path);
+            return;
+        }
+        if (kind == Kind.Value || kind == Kind.MoveFrom) return;
         from = A(Get());
         if (kind != Kind.Rotate) return;
         for (int i = 0; i < 3; i++)
