@@ -28,8 +28,8 @@ namespace Tests
 		static GameObject Named(string name) { return Host.AllObjects().First(o => o.name == name); }
 		static BasePlayerUnit Unit() { return GameObject.FindWithTag("Player").GetComponent<BasePlayerUnit>(); }
 		static Vector3 At() { return GameObject.FindWithTag("Player").transform.position; }
-		static T[] Active<T>() where T : Component { return Host.AllObjects().Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<T>()).ToArray(); }
-		static bool Playing(string sound) { return Active<AudioController>().Any(a => a.name == sound); }
+		internal static T[] Active<T>() where T : Component { return Host.AllObjects().Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<T>()).ToArray(); }
+		internal static bool Playing(string sound) { return Active<AudioController>().Any(a => a.name == sound); }
 
 		/// <summary>Runs frames and gives the distinct live objects holding T seen in them.</summary>
 		static List<T> Seen<T>(GameRun run, int frames) where T : Component

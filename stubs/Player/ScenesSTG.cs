@@ -12,6 +12,7 @@ namespace Player
 			"Shoot1", "Shoot2", "Shoot1Hit", "Shoot2Hit", "ChargeHalf", "ChargeSet", "ChargeShot1", "ChargeHit1", "ChargeHit2",
 			"Boomerang", "Slash", "ThunderSparkCharge", "ThunderSparkFire1", "Glaze", "PlayerDamage", "PlayerDead", "GetHP",
 			"HPItemGet", "Extend", "FailyExplosion", "FailyExplosion2",
+			"FamiliaCircleAppear", "FamiliaCircleDead",
 		};
 
 		static void MainSTG()
