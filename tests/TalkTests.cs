@@ -72,9 +72,8 @@ namespace Tests
 			Assert.Equal(1, run.Saved("sav")["ClearStageNum_1N"]);
 			run.Run("wait 100");
 			Assert.Equal(7.5f, STGManager.STGScreenSizeX, 3);
-			Assert.Null(GameObject.FindWithTag("StageObjects"));
-			// stage2: stages issue
-			Assert.Equal(1, GameRun.Logged("Level 'stage2' (-1) couldn't be loaded because it has not been added to the build settings"));
+			Assert.NotNull(GameObject.FindWithTag("StageObjects").GetComponent<Stage2>());
+			Assert.Equal(0, GameRun.Count<Stage1>());
 			Assert.True(STGManager.PlayerFireEnabled);
 			GameRun.NoExceptions();
 		}
