@@ -7,7 +7,7 @@ namespace Player
 {
 	public static partial class Scenes
 	{
-		/// <summary>The sounds MainSTG's scripts play by name (stage music and boss sounds live with their stage).</summary>
+		/// <summary>The sounds MainSTG's scripts play by name (stage music lives with its stage, boss sounds with BossSide).</summary>
 		static readonly string[] STGSounds = {
 			"Shoot1", "Shoot2", "Shoot1Hit", "Shoot2Hit", "ChargeHalf", "ChargeSet", "ChargeShot1", "ChargeHit1", "ChargeHit2",
 			"Boomerang", "Slash", "ThunderSparkCharge", "ThunderSparkFire1", "Glaze", "PlayerDamage", "PlayerDead", "GetHP",
@@ -28,6 +28,7 @@ namespace Player
 			ItemsParticlesCounters();
 			EnemyPools();
 			TalkScenes();
+			BossSide();
 		}
 
 		// ---- cameras, masks and the pause side ----------------------------------------------------

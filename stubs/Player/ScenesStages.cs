@@ -7,12 +7,14 @@ namespace Player
 {
 	public static partial class Scenes
 	{
-		/// <summary>Stage 1: the bank side it scrolls, and one poster per stage-1 enemy class. Its boss (Aya)
-		/// is not built yet: the boss field stays empty, and the stage reaches it at StageTime 106.</summary>
+		/// <summary>Stage 1: the bank side it scrolls, one poster per stage-1 enemy class, and its boss Aya
+		/// (released at StageTime 106) with her spell back effect and music.</summary>
 		static void Stage1()
 		{
-			var stage = StageRoot<Stage1>("Stage1", "1-Way");
+			var stage = StageRoot<Stage1>("Stage1", "1-Way", "1-Boss");
 			Set(stage, "BankSideObject", Obj("BankSide", stage.gameObject));
+			Set(stage, "Aya", Boss<Aya_Boss>("Aya_Boss", "Aya").gameObject);
+			Set(stage, "AyaSBEC", SBEC(stage.gameObject, "AyaSBEC"));
 			var strong = Enemy<StrongFaily_s1>("StrongFaily_s1", EnemyManager.e_Character.BIG_RED, 40000, 10000);
 			strong.HayamawashiPrefab_L = Hayamawashi("HayamawashiL", LesserFaily.MoveType.LeftSideToRightUp);
 			strong.HayamawashiPrefab_R = Hayamawashi("HayamawashiR", LesserFaily.MoveType.RightSideToLeftUp);
