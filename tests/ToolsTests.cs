@@ -107,7 +107,13 @@ namespace Tests
 			var charge = GameRun.Live<ChageEffectController>().GetComponent<ParticleSystem>();
 			Assert.Equal(12 + 6, charge.GetParticles(new ParticleSystem.Particle[100]));
 
+			GameRun.Live<GlazeLevelGaugeController>().SendMessage("SetGaugeValue", 0.25f);
+			STGManager.PlayerPosition = new Vector2(3f, 0f);
 			run.Run("wait 60");
+			Assert.Equal(0.25f, GameRun.Live<GlazeLevelGaugeController>().transform.GetChild(0).localPosition.y, 3);
+			Assert.Equal(0.3f, GameRun.Live<SpellEffectCameraMover>().transform.localPosition.x, 3);
+			Assert.True(GameRun.Live<SlashMove>().transform.position.z > 0.9f);
+			Assert.NotEqual(0f, GameRun.Live<Mahoujin>().transform.eulerAngles.y);
 			Assert.Equal(0, GameRun.Count<SmartDestroyTimer>());
 			Assert.True(GameRun.Live<PassageWay>().transform.position.z < -4f);
 			Assert.True(GameRun.Live<TestBGController>().transform.position == Vector3.zero);

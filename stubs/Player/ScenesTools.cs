@@ -77,6 +77,12 @@ namespace Player
 			colour.AddComponent<SpriteRenderer>().color = Color.red; // placeholder: a coloured sprite
 			colour.AddComponent<SpriteColorTransController>();
 			Obj("SmartDestroyTimer").AddComponent<SmartDestroyTimer>().DestroyTime = 1f; // placeholder
+			var gauge = Obj("GlazeLevelGauge");
+			Obj("GaugeMask", gauge);
+			Set(gauge.AddComponent<GlazeLevelGaugeController>(), "GaugeMaskMaxPosition", Vector3.up); // placeholder
+			Obj("Mahoujin").AddComponent<MeshRenderer>().gameObject.AddComponent<Mahoujin>();
+			Obj("SpellEffectCameraMover").AddComponent<SpellEffectCameraMover>();
+			Obj("SlashMove").AddComponent<SlashMove>();
 		}
 	}
 }
