@@ -87,6 +87,7 @@ namespace Tests
 			Assert.True(STGManager.PlayerFireEnabled && STGManager.PlayerMoveEnabled && STGManager.PauseEnable);
 			Assert.Equal(0f, Named("RightShutter").transform.localPosition.x, 3);
 			Assert.Equal(0f, Named("ForeGroundBlackMask").GetComponent<SpriteRenderer>().color.a, 3);
+			Assert.Equal(GameMaster.effectOption.BossDistortion, Named("DistortionCamera").activeSelf);
 			Assert.Single(GameObject.FindGameObjectsWithTag("Player"));
 			Assert.Equal(0, GameRun.Count<SceneLoader>());
 			Assert.Equal(1, GameRun.Logged("STG Loading complete"));

@@ -47,6 +47,7 @@ namespace Tests
 			Assert.False(STGManager.PlayerFireEnabled);
 			run.Run("press Shot", "wait 30");   // a key in the opening wait is not asked for
 			Assert.Equal(10f, STGManager.STGScreenSizeX, 3);
+			Assert.Equal(0.75f, Host.AllObjects().First(o => o.name == "STGCamera").GetComponent<Camera>().rect.width, 3);   // ViewportController
 			Assert.Equal(0.55f, FrameAlpha(talk), 3);
 			Assert.Equal(new[] { "うぅ", "" }, Lines(talk));
 			Assert.Equal(2, talk.GetComponentsInChildren<TalkSpriteController>().Length);

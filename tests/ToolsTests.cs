@@ -107,6 +107,9 @@ namespace Tests
 			var charge = GameRun.Live<ChageEffectController>().GetComponent<ParticleSystem>();
 			Assert.Equal(12 + 6, charge.GetParticles(new ParticleSystem.Particle[100]));
 
+			ComboParticleFactory.CreateComboShower(Vector2.zero, 3, 100);   // nothing in the game's flow calls it
+			run.Run("wait 1");
+			Assert.Equal(2, GameRun.Live<ComboShower>().GetComponentsInChildren<SpriteRenderer>().Length);
 			GameRun.Live<GlazeLevelGaugeController>().SendMessage("SetGaugeValue", 0.25f);
 			STGManager.PlayerPosition = new Vector2(3f, 0f);
 			run.Run("wait 60");
@@ -114,7 +117,7 @@ namespace Tests
 			Assert.Equal(0.3f, GameRun.Live<SpellEffectCameraMover>().transform.localPosition.x, 3);
 			Assert.True(GameRun.Live<SlashMove>().transform.position.z > 0.9f);
 			Assert.NotEqual(0f, GameRun.Live<Mahoujin>().transform.eulerAngles.y);
-			Assert.Equal(0, GameRun.Count<SmartDestroyTimer>());
+			Assert.Equal(0, GameRun.Count<SmartDestroyTimer>() + GameRun.Count<ComboShower>());
 			Assert.True(GameRun.Live<PassageWay>().transform.position.z < -4f);
 			Assert.True(GameRun.Live<TestBGController>().transform.position == Vector3.zero);
 			GameRun.NoExceptions();

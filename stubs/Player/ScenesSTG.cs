@@ -39,6 +39,7 @@ namespace Player
 			Set(stg, "MainCamera", Obj("MainCamera"));
 			var stgCamera = Obj("STGCamera");
 			stgCamera.AddComponent<Camera_Controller>();
+			stgCamera.AddComponent<Camera>().gameObject.AddComponent<ViewportController>();
 			Set(stg, "BurnColorEffector", stgCamera.AddComponent<MyColorBurnEffect>());
 			Set(stg, "STGCamera", stgCamera);
 			var outFrame = Obj("OutFrameCamera");
@@ -47,6 +48,8 @@ namespace Player
 			Set(stg, "BackGroundBlackMaskSRer", Add<SpriteRenderer>("BackGroundBlackMask"));
 			Set(stg, "ForeGroundBlackMaskSRer", Add<SpriteRenderer>("ForeGroundBlackMask"));
 			Set(stg, "ForeGroundWhiteMaskSRer", Add<SpriteRenderer>("ForeGroundWhiteMask"));
+			// The boss distortion's post effect, with the camera that renders the distortion texture.
+			Add<MyDistortionEffect>("DistortionCamera").RenderEffectCamera = Add<Camera>("DistortionRenderCamera");
 		}
 
 		/// <summary>What STGManager.PlayerIsDead and a pause dereference, up to the menus: PauseSelections and
@@ -164,7 +167,9 @@ namespace Player
 					|| e == ParticleFactory.e_Particle.MAGIC_CIRCLE_EXPLOSION || e == ParticleFactory.e_Particle.BIG_FAILY_EXPLOSION)
 				{
 					particles[i].AddComponent<SpriteRenderer>();
-					particles[i].AddComponent<MyTextureAnimation>().Sprites = Blank<Sprite>(4);
+					var anim = particles[i].AddComponent<MyTextureAnimation>();
+					anim.Sprites = Blank<Sprite>(4);
+					Set(particles[i].AddComponent<PoolParticleController>(), "Anim", anim);
 				}
 			}
 			Set(Obj("ParticleFactory").AddComponent<ParticleFactory>(), "Prefabs", particles);

@@ -42,8 +42,9 @@ namespace Player
 			extra.ConfigSelections = keyConfig.ConfigSelections = MenuOf(config);
 
 			// MoveDirection is a placeholder layout: difficulties in a column, characters side by side.
-			var difficulty = TitlePicker<DifficultySpriteSelection>("DifficultySelect", 3, "VERTICAL");
-			var player = TitlePicker<PlayerSpriteSelection>("PlayerSelect", 2, "HORIZONTAL");
+			// The difficulties are sprites; the character portraits are quads (GUISpriteChildQuad, _TintColor).
+			var difficulty = TitlePicker<DifficultySpriteSelection, GUISpriteChild, SpriteRenderer>("DifficultySelect", 3, "VERTICAL");
+			var player = TitlePicker<PlayerSpriteSelection, GUISpriteChildQuad, MeshRenderer>("PlayerSelect", 2, "HORIZONTAL");
 			Set(difficulty, "titleManager", title);
 			difficulty.MainMenuSelections = MenuOf(main);
 			difficulty.PlayerSelections = player;
@@ -105,11 +106,11 @@ namespace Player
 		}
 
 		/// <summary>A sprite menu: n choices, each a GUISpriteChild, and the cursor that walks them.</summary>
-		static T TitlePicker<T>(string name, int n, string direction) where T : GUISpriteSelections
+		static T TitlePicker<T, C, R>(string name, int n, string direction) where T : GUISpriteSelections where C : GUISpriteChild where R : Renderer
 		{
 			var go = Obj(name);
 			var children = new GUISpriteChild[n];
-			for (int i = 0; i < n; i++) children[i] = TitleSprite(name + i, go).AddComponent<GUISpriteChild>();
+			for (int i = 0; i < n; i++) children[i] = Add<R>(name + i, go).gameObject.AddComponent<C>();
 			var cursor = TitleSprite(name + "Cursor", go).AddComponent<GUISpriteCursor>();
 			cursor.ChildSelections = children;
 			var picker = go.AddComponent<T>();

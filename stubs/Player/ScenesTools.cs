@@ -83,6 +83,11 @@ namespace Player
 			Obj("Mahoujin").AddComponent<MeshRenderer>().gameObject.AddComponent<Mahoujin>();
 			Obj("SpellEffectCameraMover").AddComponent<SpellEffectCameraMover>();
 			Obj("SlashMove").AddComponent<SlashMove>();
+			var shower = Host.Prefab("ComboShower");
+			var showerScript = shower.AddComponent<ComboShower>();
+			Set(showerScript, "ChildSpritePrefab", Host.Prefab("ComboDigit").AddComponent<SpriteRenderer>().gameObject);
+			Set(showerScript, "HitNumberSprites", Blank<Sprite>(10));
+			Set(Obj("ComboParticleFactory").AddComponent<ComboParticleFactory>(), "ComboShowerPrefab", shower);
 		}
 	}
 }
