@@ -70,8 +70,9 @@ public class FamiliarEnemy : LesserEnemy {
 	}
 
 	void OnDisable(){
-		// Clears the script so a reused instance does not carry over old behaviour.
+		// Clears the script and unfinished moves so a reused instance does not carry over old behaviour.
 		m_CUniqueAction = null;
+		StopAllMove();
 		SRer.color = Color.white;
 	}
 
