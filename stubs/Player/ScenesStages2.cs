@@ -72,7 +72,7 @@ namespace Player
 		}
 
 		/// <summary>Stage 4: the descent down the shaft, the corridor and the room that the fog swaps in at 90 s;
-		/// Remilia would come when the camera reaches z 188.</summary>
+		/// Remilia_Boss comes when the camera reaches z 188, with her spell back effect RemiliaSBEC.</summary>
 		static void Stage4()
 		{
 			var stage = StageRoot<Stage4>("Stage4", "4-Way");
@@ -92,6 +92,8 @@ namespace Player
 			stage.RemiRoomFuriST = 3f;
 			stage.RemiRoomUDSP = 0.8f;
 			stage.RemiRoomUDST = 1f;
+			Set(stage, "Remilia", Boss<Remilia_Boss>("Remilia_Boss", "Remilia").gameObject);
+			Set(stage, "RemiliaSBEC", SBEC(root, "RemiliaSBEC"));
 			var fly = Enemy<FlyUpper_s4>("FlyUpper_s4", EnemyManager.e_Character.NORMAL_GREEN, 2500, 800);
 			var wyvern = Enemy<Wyvern_s4>("Wyvern_s4", EnemyManager.e_Character.BIG_BLUE, 12000, 3000);
 			var wing = Enemy<CallWing_s4>("CallWing_s4", EnemyManager.e_Character.BIG_RED, 12000, 3000);
