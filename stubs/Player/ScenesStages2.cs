@@ -9,10 +9,10 @@ namespace Player
 	public static partial class Scenes
 	{
 		/// <summary>Stage 2: the lake (with its dust storm) that gives way to the gate under the fog at 120 s;
-		/// Meirin would come at 150 s.</summary>
+		/// its boss Meirin at 150 s with her spell back effect and music.</summary>
 		static void Stage2()
 		{
-			var stage = StageRoot<Stage2>("Stage2", "2-Way");
+			var stage = StageRoot<Stage2>("Stage2", "2-Way", "2-Boss");
 			var root = stage.gameObject;
 			root.transform.Find("SlideMainCamera").gameObject.AddComponent<GlobalFog>();
 			var lake = Obj("LakeScene", root);
@@ -21,6 +21,8 @@ namespace Player
 			var gate = Obj("GateScene", root);
 			gate.SetActive(false);
 			Set(stage, "GateScene", gate);
+			Set(stage, "Meirin", Boss<Meirin_Boss>("Meirin_Boss", "Meirin").gameObject);
+			Set(stage, "MeirinSBEC", SBEC(root, "MeirinSBEC"));
 			var circle = Enemy<CircleDownUp>("CircleDownUp", EnemyManager.e_Character.NORMAL_GREEN, 3000, 1000);
 			circle.MoveTo = CircleDownUp.Side.Right;
 			var tank = Enemy<FlyTank>("FlyTank", EnemyManager.e_Character.NORMAL_BLUE, 4000, 1200);
