@@ -17,7 +17,7 @@ namespace Tests
 
 		/// <summary>Plays as Marisa, tapping Shot (it shoots a stage-1 fairy), while enemy bullets fired at the
 		/// player through BulletFactory take its three lives; runs until the game-over menu takes input.</summary>
-		static GameRun Lose(GameMaster.eGameMode mode = GameMaster.eGameMode.Performance)
+		internal static GameRun Lose(GameMaster.eGameMode mode = GameMaster.eGameMode.Performance)
 		{
 			var run = StageTests.Play(GameMaster.ePlayerID.Marisa, mode: mode);
 			for (int i = 0; i < 900 && !Menus().LoseSelections.IsEnabled; i++)
