@@ -206,7 +206,7 @@ namespace Player
 			var shot = Host.Prefab("DefaultShotA");
 			shot.AddComponent<SpriteRenderer>();
 			Circle(shot);
-			shot.AddComponent<ShotA>();
+			Set(shot.AddComponent<ShotA>(), "BulletTrailPrefab", Host.Prefab("BulletTrail").AddComponent<TrailRenderer>().gameObject);   // AddTrail's trail
 			Add<SpriteRenderer>("BulletCreateEffect", shot).gameObject.AddComponent<BulletCreateEffect>();
 			Add<SpriteRenderer>("BulletDeadEffect", shot).gameObject.AddComponent<BulletDeadEffect>();
 			return shot;
@@ -219,6 +219,7 @@ namespace Player
 			type.AddComponent<SpriteRenderer>();
 			Circle(type, 0.08f);   // placeholder radius
 			var info = type.AddComponent<ShotAInfo>();
+			info.TrailInfo = new ShotAInfo.CTrailInfo();   // its own default time and widths
 			var create = Host.Prefab(name + "Create");
 			create.AddComponent<SpriteRenderer>();
 			create.AddComponent<BulletCreateEffectInfo>().Sprites = Blank<Sprite>(ShotAInfo.ColorNum);
