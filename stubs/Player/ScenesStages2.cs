@@ -32,13 +32,18 @@ namespace Player
 				(tank.gameObject, new Vector3(0f, 6f, 12f)));
 		}
 
-		/// <summary>Stage 3: the library passage that wraps every 20 units, the shelf walls that come after the
-		/// mid-boss, and the Saidaisu generators the stage starts when Patchouli ends.</summary>
+		/// <summary>Stage 3: the library passage that wraps every 20 units, the mid-boss Patchouli (70 s), the shelf
+		/// walls that come after her and bring Frandle, their spell back effects and Frandle's music, and the
+		/// Saidaisu generators the stage starts when Patchouli ends.</summary>
 		static void Stage3()
 		{
-			var stage = StageRoot<Stage3>("Stage3", "3-Way");
+			var stage = StageRoot<Stage3>("Stage3", "3-Way", "3-Boss");
 			var root = stage.gameObject;
 			Set(stage, "MainCamera", Obj("MainCamera", root));
+			Set(stage, "Patchouli", Boss<Patchouli_Boss>("Patchouli_Boss", "Patchouli").gameObject);
+			Set(stage, "PatchouliSBEC", SBEC(root, "PatchouliSBEC"));
+			Set(stage, "Frandle", Boss<Frandle_Boss>("Frandle_Boss", "Frandle").gameObject);
+			Set(stage, "FrandleSBEC", SBEC(root, "FrandleSBEC"));
 			Set(stage, "Passageway", Obj("Passageway", root));
 			var walls = Obj("ShelfWalls", root);
 			walls.SetActive(false);
