@@ -41,7 +41,7 @@ namespace Sakuya_CounterRipper_U
                 // the distance per second. This makes it ease toward the slot instead of snapping
                 // when the slots swap sides.
                 var dis = m_BC.Positions[m_index] - Enemy.getPosition();
-                Enemy.transform.Translate(dis * GameMaster.dt);
+                Enemy.transform.Translate(dis * GameMaster.dt, Space.World);
                 yield return null;
             }
         }
