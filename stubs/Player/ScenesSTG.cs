@@ -46,7 +46,9 @@ namespace Player
 			Set(stg, "OutFrameCamera", outFrame);
 			Set(stg, "BackGroundBlackMaskSRer", Add<SpriteRenderer>("BackGroundBlackMask"));
 			Set(stg, "ForeGroundBlackMaskSRer", Add<SpriteRenderer>("ForeGroundBlackMask"));
-			Set(stg, "ForeGroundWhiteMaskSRer", Add<SpriteRenderer>("ForeGroundWhiteMask"));
+			var white = Add<SpriteRenderer>("ForeGroundWhiteMask");
+			white.color = new Color(1f, 1f, 1f, 0f);   // clear until the all-clear white-out fades it in
+			Set(stg, "ForeGroundWhiteMaskSRer", white);
 		}
 
 		/// <summary>What STGManager.PlayerIsDead and a pause dereference, up to the menus: PauseSelections and
