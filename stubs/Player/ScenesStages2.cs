@@ -108,8 +108,8 @@ namespace Player
 				(wage.gameObject, new Vector3(6f, 4f, 17f)));
 		}
 
-		/// <summary>Stage 5: the path that wraps 166 times, then the tower that rises in front of it; Sakuya would
-		/// come when the tower reaches z 0. The tower loops, its bottom and the clouds serve the later fights.</summary>
+		/// <summary>Stage 5: the path that wraps 166 times, then the tower that rises in front of it; Sakuya
+		/// comes when the tower reaches z 0. The tower loops, its bottom and the clouds serve the later fights.</summary>
 		static void Stage5()
 		{
 			var stage = StageRoot<Stage5>("Stage5", "5-Way");
@@ -123,6 +123,8 @@ namespace Player
 			Set(stage, "TowerBottom", Obj("TowerBottom", towers));
 			towers.SetActive(false);
 			Set(stage, "TowersObject", towers);
+			Set(stage, "Sakuya", Boss<Sakuya_Boss>("Sakuya_Boss", "Sakuya").gameObject);
+			Set(stage, "SakuyaSBEC", SBEC(root, "SakuyaSBEC"));
 			foreach (var name in new[] { "CloudSystem", "UpCloudSystem" })
 			{
 				var clouds = Add<ParticleSystem>(name, root);
