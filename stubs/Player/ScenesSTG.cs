@@ -47,7 +47,9 @@ namespace Player
 			Set(stg, "OutFrameCamera", outFrame);
 			Set(stg, "BackGroundBlackMaskSRer", Add<SpriteRenderer>("BackGroundBlackMask"));
 			Set(stg, "ForeGroundBlackMaskSRer", Add<SpriteRenderer>("ForeGroundBlackMask"));
-			Set(stg, "ForeGroundWhiteMaskSRer", Add<SpriteRenderer>("ForeGroundWhiteMask"));
+			var white = Add<SpriteRenderer>("ForeGroundWhiteMask");
+			white.color = new Color(1f, 1f, 1f, 0f);   // clear until the all-clear white-out fades it in
+			Set(stg, "ForeGroundWhiteMaskSRer", white);
 			// The boss distortion's post effect, with the camera that renders the distortion texture.
 			Add<MyDistortionEffect>("DistortionCamera").RenderEffectCamera = Add<Camera>("DistortionRenderCamera");
 		}
