@@ -97,5 +97,13 @@ namespace Player
 			Set(sbec, "SRers", new[] { Add<SpriteRenderer>("Back", sbec.gameObject) });
 			return sbec;
 		}
+
+		/// <summary>The true-boss pair a stage spawns together (Stage5 after Sakuya, the debug stage): TrueFrandle_Boss
+		/// and TrueRemilia_Boss on the boss prefab, set into the stage's two fields. They never cut in.</summary>
+		static void TrueBosses(BaseStageManager stage, string franField, string remiField)
+		{
+			Set(stage, franField, Boss<TrueFrandle_Boss>("TrueFrandle_Boss", "Sisters").gameObject);
+			Set(stage, remiField, Boss<TrueRemilia_Boss>("TrueRemilia_Boss", "Sisters").gameObject);
+		}
 	}
 }

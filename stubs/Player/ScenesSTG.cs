@@ -206,7 +206,9 @@ namespace Player
 			var shot = Host.Prefab("DefaultShotA");
 			shot.AddComponent<SpriteRenderer>();
 			Circle(shot);
-			shot.AddComponent<ShotA>();
+			var trail = Host.Prefab("BulletTrail");   // the trail ShotA.AddTrail hangs on a bullet
+			trail.AddComponent<TrailRenderer>();
+			Set(shot.AddComponent<ShotA>(), "BulletTrailPrefab", trail);
 			Add<SpriteRenderer>("BulletCreateEffect", shot).gameObject.AddComponent<BulletCreateEffect>();
 			Add<SpriteRenderer>("BulletDeadEffect", shot).gameObject.AddComponent<BulletDeadEffect>();
 			return shot;
@@ -232,6 +234,7 @@ namespace Player
 				info.ShotGraphics[c] = new ShotAInfo.CShotGraphic { MainSprite = Blank<Sprite>(2) };
 				deadInfo.EffectGraphics[c] = new BulletDeadEffectInfo.CEffectGraphic { MainSprite = Blank<Sprite>(4) };
 			}
+			info.TrailInfo = new ShotAInfo.CTrailInfo();   // the trail's time and widths: its own defaults
 			info.CreateEffectprefab = create;
 			info.DeadEffectprefab = dead;
 			return type;

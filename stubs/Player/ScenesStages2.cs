@@ -112,7 +112,7 @@ namespace Player
 		/// come when the tower reaches z 0. The tower loops, its bottom and the clouds serve the later fights.</summary>
 		static void Stage5()
 		{
-			var stage = StageRoot<Stage5>("Stage5", "5-Way");
+			var stage = StageRoot<Stage5>("Stage5", "5-Way", "BreakDay");
 			var root = stage.gameObject;
 			Set(stage, "MainCamera", Obj("MainCamera", root));
 			Set(stage, "TowerWay", Obj("TowerWay", root));
@@ -129,6 +129,7 @@ namespace Player
 				clouds.gameObject.SetActive(false);
 				Set(stage, name, clouds);
 			}
+			TrueBosses(stage, "TrueFran", "TrueRemi");
 			Set(stage, "SkyCameraShakeStrength", new Vector2(1f, 1f));   // placeholders
 			Set(stage, "SkyCameraShakeTime", new Vector2(0.5f, 0.7f));
 			var path = Enemy<Enemy_1A_TestMove>("Enemy_1A_TestMove", EnemyManager.e_Character.BIG_PURPLE, 3000, 1000);
@@ -144,12 +145,12 @@ namespace Player
 				new Vector3(-4f, 4f, 0f), new Vector3(0f, 1f, 0f), new Vector3(4f, 4f, 0f), new Vector3(7f, 8f, 0f) };
 		}
 
-		/// <summary>The debug stage (NowStage 9): it spawns the two true bosses on its second frame (their fields
-		/// stay empty until they are built). Its poster releases the test generator, which sends a test enemy
-		/// along its path every 1/15 s, and an item spray.</summary>
+		/// <summary>The debug stage (NowStage 9): it spawns the two true bosses on its second frame. Its poster
+		/// releases the test generator, which sends a test enemy along its path every 1/15 s, and an item spray.</summary>
 		static void DebugStage()
 		{
 			var root = StageRoot<DebugStage>("DebugStage").gameObject;
+			TrueBosses(root.GetComponent<DebugStage>(), "TFran", "TRemi");
 			var enemy = Host.Prefab("TestEnemy");
 			enemy.AddComponent<TestEnemy>();
 			enemy.AddComponent<iTweenPath>().nodes = new System.Collections.Generic.List<Vector3> {
