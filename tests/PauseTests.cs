@@ -15,11 +15,11 @@ namespace Tests
 		/// <summary>Enemy bullets that can still hit (a deleted one plays its dead effect with its collider off).</summary>
 		static int LiveBullets() { return BulletFactory.ShotAList.Count(s => s.gameObject.activeInHierarchy && s.GetComponent<My_SSV_Collider>().CollideEnabled); }
 
-		/// <summary>Plays as Marisa, tapping Shot (it shoots a stage-1 fairy), while enemy bullets fired at the
-		/// player through BulletFactory take its three lives; runs until the game-over menu takes input.</summary>
-		static GameRun Lose(GameMaster.eGameMode mode = GameMaster.eGameMode.Performance)
+		/// <summary>Plays (as Marisa in stage 1 unless told), tapping Shot (it shoots a stage-1 fairy), while enemy bullets
+		/// fired at the player through BulletFactory take its three lives; runs until the game-over menu takes input.</summary>
+		internal static GameRun Lose(GameMaster.eGameMode mode = GameMaster.eGameMode.Performance, GameMaster.ePlayerID unit = GameMaster.ePlayerID.Marisa, int stage = 1)
 		{
-			var run = StageTests.Play(GameMaster.ePlayerID.Marisa, mode: mode);
+			var run = StageTests.Play(unit, mode: mode, stage: stage);
 			for (int i = 0; i < 900 && !Menus().LoseSelections.IsEnabled; i++)
 			{
 				var player = Player();

@@ -143,7 +143,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void DebugStage_TestEnemiesComeAlongTheirPathAndFire_ItemsSpray_TheTrueBossesAwaitTheirPrefabs()
+		public void DebugStage_TestEnemiesComeAlongTheirPathAndFire_ItemsSpray_TheTrueBossesCome()
 		{
 			using var run = Stage(9);
 			while (BaseStageManager.StageTime == 0f) run.Run("wait 1");
@@ -174,11 +174,8 @@ namespace Tests
 				Assert.Contains(first, p => Vector2.Distance(p, node) < 0.05f);
 			Assert.Equal(new Vector3(3f, 4f), first.Last());
 			Assert.InRange(StageTests.Active<TestEnemy>().Length, 100, 112);
-			// The one exception: the true bosses' prefabs come with their own issue.
-			var logged = Host.LogLines.Where(l => l.StartsWith("[Exception]")).ToList();
-			Assert.Single(logged);
-			Assert.Contains("The Object you want to instantiate is null", logged[0]);
-			Assert.Contains("DebugStage.MainThread", logged[0]);
+			Assert.Equal((1, 1), (GameRun.Count<TrueFrandle_Boss>(), GameRun.Count<TrueRemilia_Boss>()));   // spawned on its second frame
+			GameRun.NoExceptions();
 		}
 
 		// ---- lesser enemies ----------------------------------------------------------------------
