@@ -8,7 +8,6 @@ namespace Tests
 {
 	public class BossMeirinTests
 	{
-		static int FinalRate() { return int.Parse(Host.AllObjects().First(o => o.name == "FinalRate").GetComponent<TextMesh>().text); }
 
 		[Fact]
 		public void Meirin_FromStage2_EntersTalks_EightPhasesInOrder_SpellsShowAndPay_FinalScore_ThenTheMusicStopsAndTheStageClears()
@@ -37,7 +36,7 @@ namespace Tests
 				"50000 0.0-0.3 score 6000 cut-in name circle 1 ring 1 back [spl]",
 			}, phases.Select(p => p.ToString()));
 			Assert.All(phases, p => Assert.True(p.Bullets > 20));
-			int rate = FinalRate();
+			int rate = BossTests.FinalRate();
 			Assert.InRange(rate, 1, 519);
 			Assert.Equal(2500 + 1500 + 2000 + 1500 + 100 * rate, ScoreManager.CurrentScore);   // spell bonuses, FinalScore (placeholder 100) × rate
 			Assert.True(StageTests.Playing("2-Boss") && !StageTests.Playing("2-Way"));

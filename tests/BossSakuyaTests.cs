@@ -10,9 +10,7 @@ namespace Tests
 {
 	public class BossSakuyaTests
 	{
-		static GameObject Part(string name) { return Host.AllObjects().First(o => o.name == name); }
 		static readonly System.Reflection.FieldInfo Action = typeof(LesserEnemy).GetField("m_CUniqueAction", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-		static int FinalRate() { return int.Parse(Part("FinalRate").GetComponent<TextMesh>().text); }
 
 		[Fact]
 		public void Sakuya_ComesWhenTheTowerStops_TalkRaisesTheTower_EightPhasesInOrder_SpellsPay_BigItemsDrop_TheTrueBossTalkFollows()
@@ -21,18 +19,18 @@ namespace Tests
 			GameMaster.gameConfig.IsInvincible = true;
 			for (int i = 0; i < 20; i++) ScoreManager.EnemyDestroy(null, 0);   // a 20-kill combo, so a final rate outlasts the fight
 			var boss = BossTests.Await<Sakuya_Boss>(run, 9000);
-			Assert.Equal(0f, Part("TowersObject").transform.position.z);   // the tower reached z 0
-			Assert.False(Part("TowerWay").activeSelf);
+			Assert.Equal(0f, GameRun.Named("TowersObject").transform.position.z);   // the tower reached z 0
+			Assert.False(GameRun.Named("TowerWay").activeSelf);
 			Assert.Same(STGManager.EnemyParent.transform, boss.transform.parent);
 			GameRun.Live<TScene_5_Boss_A>();
 			for (int i = 0; i < 6; i++) run.Run("press Shot", "wait 9");   // to the talk's NextStatus
 			run.Run("wait 60");
 			Assert.True(Vector2.Distance(new Vector2(0f, 3.5f), boss.transform.position) < 1e-4f);   // flown in from (-8, 5)
 			GameRun.Live<TScene_5_Boss_A>();   // while the talk goes on
-			Assert.False(Part("TowerLoop").activeSelf);
+			Assert.False(GameRun.Named("TowerLoop").activeSelf);
 			BossTests.Talk(run);
 			run.Run("wait 70");
-			Assert.True(Part("TowerLoop").activeSelf && Part("TowersObject").transform.position.y < -1f);   // TowerRiseStart
+			Assert.True(GameRun.Named("TowerLoop").activeSelf && GameRun.Named("TowersObject").transform.position.y < -1f);   // TowerRiseStart
 
 			var phases = BossTests.Fight(run, boss, 180);
 			Assert.Equal(new[] {
@@ -46,7 +44,7 @@ namespace Tests
 				"40000 0.0-0.4 score 14000 cut-in name circle 1 ring 1 back [ParaChild SR]",
 			}, phases.Select(p => p.ToString()));
 			Assert.All(phases, p => Assert.True(p.Bullets > 20));
-			int rate = FinalRate();
+			int rate = BossTests.FinalRate();
 			Assert.InRange(rate, 1, 519);
 			Assert.Equal(5000 + 4000 + 5000 + 4000 + 100 * rate, ScoreManager.CurrentScore);   // spell bonuses, FinalScore (placeholder 100) × rate
 			Assert.Equal(4, GameRun.Count<BigItemController>());   // no continue: the true bosses will come
@@ -95,7 +93,7 @@ namespace Tests
 			int score = ScoreManager.CurrentScore;
 			Assert.Equal(0, GameRun.Count<BigItemController>());
 
-			var white = Part("ForeGroundWhiteMask").GetComponent<SpriteRenderer>();
+			var white = GameRun.Named("ForeGroundWhiteMask").GetComponent<SpriteRenderer>();
 			int frames = 0;
 			for (; white.color.a == 0f; frames++)
 			{

@@ -8,7 +8,6 @@ namespace Tests
 {
 	public class BossStage3Tests
 	{
-		static int FinalRate() { return int.Parse(Host.AllObjects().First(o => o.name == "FinalRate").GetComponent<TextMesh>().text); }
 		static GameObject Part(string name) { return GameObject.FindWithTag("StageObjects").transform.Find(name).gameObject; }
 		static string[] Live(string prefix) { return Host.AllObjects().Where(o => o.activeInHierarchy && o.name.StartsWith(prefix)).Select(o => o.name + " " + o.transform.position).ToArray(); }
 
@@ -27,7 +26,7 @@ namespace Tests
 			BossTests.Talk(run);
 			Assert.Equal(0f, boss.transform.position.x, 4);   // flown in to (0, 3.5), on her way to Normal1's (0, 3)
 			Assert.InRange(boss.transform.position.y, 3f, 3.49f);
-			Assert.Equal(520, FinalRate());
+			Assert.Equal(520, BossTests.FinalRate());
 
 			var phases = BossTests.Fight(run, boss);
 			Assert.Equal(new[] {
@@ -36,7 +35,7 @@ namespace Tests
 				"45000 0.0-0.3 score 2000 cut-in name circle 1 ring 1 back [Bomber Rev]",
 			}, phases.Select(p => p.ToString()));
 			Assert.All(phases, p => Assert.True(p.Bullets > 20));
-			int rate = FinalRate();
+			int rate = BossTests.FinalRate();
 			Assert.InRange(rate, 1, 519);
 			Assert.Equal(2000 + 3000 + 100 * rate, ScoreManager.CurrentScore);   // spell bonuses, FinalScore (placeholder 100) × rate
 			Assert.Equal(new[] { "BigMPItem(Clone) (-1.0, 3.5, 0.0)", "BigHPItem(Clone) (1.0, 3.5, 0.0)",   // BG, HP, HP, BG around her
@@ -61,7 +60,7 @@ namespace Tests
 			Assert.True(Part("ShelfWalls").activeSelf && !Part("Passageway").activeSelf);
 			Assert.Equal(48f, Part("ShelfWalls").transform.position.z);
 			Assert.Equal(new Vector3(3f, 8f, 0f), boss.transform.position);
-			Assert.Equal(520, FinalRate());
+			Assert.Equal(520, BossTests.FinalRate());
 			run.Run("wait 60");
 			GameRun.Live<TScene_3_Boss_B>();
 			BossTests.Talk(run);
@@ -79,7 +78,7 @@ namespace Tests
 				"45000 0.0-0.3 score 10000 cut-in name circle 1 ring 1 back [DD]",
 			}, phases.Select(p => p.ToString()));
 			Assert.All(phases, p => Assert.True(p.Bullets > 20));
-			int rate = FinalRate();
+			int rate = BossTests.FinalRate();
 			Assert.InRange(rate, 1, 519);
 			Assert.Equal(5000 + 1500 + 2000 + 1500 + 4000 + 100 * rate, ScoreManager.CurrentScore);
 			Assert.False(StageTests.Playing("3-Way"));   // her talk faded it out

@@ -41,6 +41,8 @@ namespace Tests
 		{
 			return Host.AllObjects().SelectMany(o => o.GetComponents<T>()).Single();
 		}
+		/// <summary>The first live object of that name.</summary>
+		public static GameObject Named(string name) { return Host.AllObjects().First(o => o.name == name); }
 		public static int Count<T>() where T : Component
 		{
 			return Host.AllObjects().Sum(o => o.GetComponents<T>().Length);

@@ -11,7 +11,6 @@ namespace Tests
 		static PauseManager Menus() { return GameRun.Live<PauseManager>(); }
 		static GUISelections YesNo() { return GameRun.Live<DoubleCheckOrderReceiver>().GetComponent<GUISelections>(); }
 		static GameObject Player() { return GameObject.FindWithTag("Player"); }
-		static GameObject Named(string name) { return Host.AllObjects().First(o => o.name == name); }
 		/// <summary>Enemy bullets that can still hit (a deleted one plays its dead effect with its collider off).</summary>
 		static int LiveBullets() { return BulletFactory.ShotAList.Count(s => s.gameObject.activeInHierarchy && s.GetComponent<My_SSV_Collider>().CollideEnabled); }
 
@@ -42,14 +41,14 @@ namespace Tests
 			Assert.True(music.IsPausing);
 			run.Run("axis MoveHorizontal 1 20", "press Pause", "wait 1");
 			Assert.Equal(at, Player().transform.position);
-			Assert.Equal(0.3f, Named("PauseMask").GetComponent<SpriteRenderer>().color.a, 3);
+			Assert.Equal(0.3f, GameRun.Named("PauseMask").GetComponent<SpriteRenderer>().color.a, 3);
 			Assert.True(Menus().PauseSelections.IsEnabled);
 
 			run.Run("press Shot", "wait 28");
 			Assert.Equal(0f, Time.timeScale);
 			run.Run("wait 5");
 			Assert.Equal(1f, Time.timeScale);
-			Assert.Equal((false, false, false), (STGManager.IsPausing, music.IsPausing, Named("BlurCamera").activeSelf));
+			Assert.Equal((false, false, false), (STGManager.IsPausing, music.IsPausing, GameRun.Named("BlurCamera").activeSelf));
 			run.Run("axis MoveHorizontal 1 20");
 			Assert.True(Player().transform.position.x > at.x + 1f);
 			GameRun.NoExceptions();
@@ -129,7 +128,7 @@ namespace Tests
 				run.Run("axis MoveVertical 1 1", "press Shot", "wait 30");
 				Assert.Equal((1000, GameMaster.ScoreData.eResult.STAGE1), (GameMaster.STG_Score, GameMaster.STG_Result));
 				Assert.Equal("NameEntry", Application.loadedLevelName);
-				Assert.Equal("1000", Named("ScoreTMP").GetComponent<TMPro.TextMeshPro>().text);
+				Assert.Equal("1000", GameRun.Named("ScoreTMP").GetComponent<TMPro.TextMeshPro>().text);
 				Assert.Equal(0, GameRun.Logged("scene TitleLoadScene built"));
 				GameRun.NoExceptions();
 			}

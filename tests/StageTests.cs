@@ -26,7 +26,6 @@ namespace Tests
 		}
 
 		static readonly Vector2 Up = new Vector2(0f, 1f);
-		static GameObject Named(string name) { return Host.AllObjects().First(o => o.name == name); }
 		static BasePlayerUnit Unit() { return GameObject.FindWithTag("Player").GetComponent<BasePlayerUnit>(); }
 		static Vector3 At() { return GameObject.FindWithTag("Player").transform.position; }
 		internal static T[] Active<T>() where T : Component { return Host.AllObjects().Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<T>()).ToArray(); }
@@ -85,9 +84,9 @@ namespace Tests
 			run.Run("wait 65");
 			Assert.Equal(-3.8f, At().y, 3);
 			Assert.True(STGManager.PlayerFireEnabled && STGManager.PlayerMoveEnabled && STGManager.PauseEnable);
-			Assert.Equal(0f, Named("RightShutter").transform.localPosition.x, 3);
-			Assert.Equal(0f, Named("ForeGroundBlackMask").GetComponent<SpriteRenderer>().color.a, 3);
-			Assert.Equal(GameMaster.effectOption.BossDistortion, Named("DistortionCamera").activeSelf);
+			Assert.Equal(0f, GameRun.Named("RightShutter").transform.localPosition.x, 3);
+			Assert.Equal(0f, GameRun.Named("ForeGroundBlackMask").GetComponent<SpriteRenderer>().color.a, 3);
+			Assert.Equal(GameMaster.effectOption.BossDistortion, GameRun.Named("DistortionCamera").activeSelf);
 			Assert.Single(GameObject.FindGameObjectsWithTag("Player"));
 			Assert.Equal(0, GameRun.Count<SceneLoader>());
 			Assert.Equal(1, GameRun.Logged("STG Loading complete"));
@@ -103,7 +102,7 @@ namespace Tests
 			run.Run("axis MoveHorizontal -1 30");
 			Assert.Equal(-6f * 0.5f, At().x, 2);
 			Assert.Equal(180f, sprite.transform.localEulerAngles.y, 1);
-			Assert.Equal(At().x * 0.25f, Named("MainCamera").transform.localPosition.x, 3);
+			Assert.Equal(At().x * 0.25f, GameRun.Named("MainCamera").transform.localPosition.x, 3);
 
 			run.Run("axis MoveHorizontal -1 30", "axis MoveVertical -1 60");
 			Assert.Equal((STGManager.myLeftField, STGManager.myBottomField), (At().x, At().y));
@@ -272,7 +271,7 @@ namespace Tests
 			for (int i = 0; i < 30 && !shot.IsGlazed; i++) run.Run("wait 1");
 			Assert.Equal(0.6f, unit.GlazeRate, 1);
 			Assert.Single(Active<GlazeEffectController>());
-			Assert.Equal((int)(1000 * unit.GlazeRate), Named("GlazeGauge").GetComponent<EnergyBar>().valueCurrent);
+			Assert.Equal((int)(1000 * unit.GlazeRate), GameRun.Named("GlazeGauge").GetComponent<EnergyBar>().valueCurrent);
 			run.Run("press Shot");
 			Assert.Equal("ReimuShot1(Clone)", Seen<PlayerShot1>(run, 1).Single().name);
 			float rate = unit.GlazeRate;
@@ -325,16 +324,16 @@ namespace Tests
 			var unit = Unit();
 			run.Run("press Bomb", "wait 70");
 			Assert.Empty(Active<LesserEnemy>());
-			Assert.Equal("6", Named("Leverage").GetComponent<TextMesh>().text);
+			Assert.Equal("6", GameRun.Named("Leverage").GetComponent<TextMesh>().text);
 			run.Run("wait 60");
 			Assert.Equal(8000 * 6, ScoreManager.CurrentScore);
-			Assert.Equal("48000", Named("CurrentScore").GetComponent<TextMesh>().text);
+			Assert.Equal("48000", GameRun.Named("CurrentScore").GetComponent<TextMesh>().text);
 			Assert.Equal((4, 3), (unit.MaxHP, unit.iHP));
 			var icons = Active<HPIconController>();
 			Assert.Equal(4, icons.Length);
 			Assert.Equal(unit.iHP + 1, icons.Count(i => i.GetComponentInChildren<SpriteRenderer>().enabled));
-			Assert.Equal("50000", Named("NextExtend").GetComponent<TextMesh>().text);
-			Assert.Equal((int)(unit.MP / 5f * 10000), Named("MPGauge").GetComponent<EnergyBar>().valueCurrent);
+			Assert.Equal("50000", GameRun.Named("NextExtend").GetComponent<TextMesh>().text);
+			Assert.Equal((int)(unit.MP / 5f * 10000), GameRun.Named("MPGauge").GetComponent<EnergyBar>().valueCurrent);
 			GameRun.NoExceptions();
 		}
 
@@ -393,7 +392,7 @@ namespace Tests
 			var unit = Unit();
 			Assert.Equal((60000, 5, 4), (ScoreManager.CurrentScore, unit.MaxHP, unit.iHP));
 			Assert.Equal(5, Active<HPIconController>().Length);
-			Assert.Equal("100000", Named("NextExtend").GetComponent<TextMesh>().text);
+			Assert.Equal("100000", GameRun.Named("NextExtend").GetComponent<TextMesh>().text);
 			for (int i = 0; i < 120; i++) STGManager.EnemyDestroy(null, 0);
 			Assert.Equal(99, ScoreManager.PointLeverage);
 			GameRun.NoExceptions();

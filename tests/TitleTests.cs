@@ -33,7 +33,6 @@ namespace Tests
 		}
 
 		static GUISelections Menu<T>() where T : BaseSelectOrderReceiver { return GameRun.Live<T>().GetComponent<GUISelections>(); }
-		static GameObject Named(string name) { return Host.AllObjects().Single(o => o.name == name); }
 		static AudioController[] Sounding(string name)
 		{
 			return Host.AllObjects().SelectMany(o => o.GetComponents<AudioController>()).Where(a => a.name == name && a.gameObject.activeInHierarchy).ToArray();
@@ -50,8 +49,8 @@ namespace Tests
 			using var run = new GameRun();
 			run.Run("wait 2", "press Return");
 			while (GameRun.Count<TitleManager>() == 0) run.Run("wait 1");
-			var mask = Named("BlackMask").GetComponent<SpriteRenderer>();
-			var logo = Named("TitleLogo").GetComponent<QuadColorController>();
+			var mask = GameRun.Named("BlackMask").GetComponent<SpriteRenderer>();
+			var logo = GameRun.Named("TitleLogo").GetComponent<QuadColorController>();
 			var main = Menu<MainMenuOrderReceiver>();
 
 			run.Run("wait 1");
