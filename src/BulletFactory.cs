@@ -74,8 +74,9 @@ private class CShotAPrefabComponents
 		// Only bullets active in the hierarchy are stepped. activeShotNum is recounted from zero
 		// every frame.
 		activeShotNum = 0;
-		foreach(var shot in m_ShotAList)
+		for(int i = 0; i < m_ShotAList.Count; i++)
 		{
+			var shot = m_ShotAList[i];
 			if(shot.gameObject.activeInHierarchy)
 			{
 				shot.MyUpdate();

@@ -338,7 +338,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void BulletPool_ADeleteBeforeABulletIsLiveWaitsForIt_ThePoolExtendsPastItsSize()
+		public void BulletPool_ADeleteBeforeABulletIsLiveWaitsForIt_ThePoolExtendsPastItsSize_AlsoInsideABulletsOwnUpdate()
 		{
 			using var run = Play(GameMaster.ePlayerID.Reimu, 10);
 			var shot = BulletFactory.CreateShotA(new Vector2(0f, 4f), BulletFactory.ShotAType.ARROW, ShotAInfo.Color.GREEN);
@@ -353,7 +353,18 @@ namespace Tests
 			for (int i = 0; i < 1001; i++) Fire(new Vector2(0f, 4f), 1f, 90f);
 			Assert.Equal(1001, BulletFactory.ShotAList.Count);
 			Assert.Equal(1, GameRun.Logged("ShotA Pool Extend 1001"));
+
+			// A bullet that fires kunai from its own update takes them from the full pool mid-pass.
+			var parent = BulletFactory.CreateShotA(new Vector2(0f, 3f), BulletFactory.ShotAType.RICE_BLACK, ShotAInfo.Color.RED);
+			parent.SetFirstShotData(1f, 90f, 0f, 0f, null, ShotA.SDType.ABSOLUTE, true, false, null);
+			parent.SetUniqueAction(new TrueBoss_Case3_U.UniqueSudare(90, ShotAInfo.Color.BLUE));
+			parent.FireShot();
+			run.Run("wait 30");
+			Assert.Equal(1, GameRun.Logged("ShotA Pool Extend 1003"));
+			var kunai = BulletFactory.ShotAList[1002].transform;
+			var from = kunai.position;
 			run.Run("wait 2");
+			Assert.True(kunai.gameObject.activeSelf && kunai.position != from);
 			GameRun.NoExceptions();
 		}
 
