@@ -143,10 +143,14 @@ namespace Tests
 		{
 			using var run = new GameRun();
 			ToMainMenu(run);
-			Keys("up shot ~ right right right right right");
+			var bgm = Sounding("TitleBGM").Single().GetComponent<AudioSource>();
+			Assert.Equal(0.428f * 0.8f, bgm.volume, 4);
+			Keys("up shot ~ right");
+			Assert.Equal(0.428f * 0.85f, bgm.volume, 4);
+			Keys("right right right right");
 			var config = GameMaster.gameConfig;
 			Assert.Equal(100, config.MusicVolume);
-			Assert.Equal(0.428f, Sounding("TitleBGM").Single().GetComponent<AudioSource>().volume, 4);
+			Assert.Equal(0.428f, bgm.volume, 4);
 			Keys("down left down right right down shot");
 			Assert.Equal((75, GameMaster.eGraphicsQuality.HIGH, false), (config.SEVolume, config.GraphicsQuality, config.FullScreen));
 			Keys("up left left left");

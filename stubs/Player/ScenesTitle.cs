@@ -8,7 +8,8 @@ namespace Player
 	{
 		static void Title()
 		{
-			Sounds(new[] { "TitleBGM" }, "Move", "Enter", "Cancel", "Side", "Decision", "DontAppear", "STGStart");
+			// TitleBGM's own volume is the 0.428 that ConfigOrderReceiver applies to it.
+			Sounds(new[] { "TitleBGM" }, "Move", "Enter", "Cancel", "Side", "Decision", "DontAppear", "STGStart").SFXInfoList[0].volume = 0.428f;
 
 			var title = Obj("TitleManager").AddComponent<TitleManager>();
 			Set(title, "BlackMaskSRer", Obj("BlackMask").AddComponent<SpriteRenderer>());
