@@ -137,7 +137,10 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager>{
 		foreach (var info in SFXList){
 			if(info.clip != null && info.Name != null){
 				try{
-					SFXInfoDictionary.Remove(info.Name);
+					SFXInfo registered;
+					if(SFXInfoDictionary.TryGetValue(info.Name, out registered) && registered == info){
+						SFXInfoDictionary.Remove(info.Name);
+					}
 				}catch(ArgumentException){
 					Debug.LogError("キーが存在しません" + info.Name );
 				}
@@ -346,9 +349,9 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager>{
 			}
 		}
 
-		// Controllers made here are not parented under AudioParent and are not marked
-		// DontDestroyOnLoad.
+		// Controllers made here are parented under AudioParent so they persist across scenes.
 		AudioController AC = (Instantiate(AudioControllerPrefab) as GameObject).GetComponent<AudioController>();
+		AC.gameObject.transform.parent = AudioParent.transform;
 		AudioList.Add(AC);
 		Debug.LogError("AudioList: List Extend!" + AudioList.Count);
 		return AC;
