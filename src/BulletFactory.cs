@@ -403,7 +403,7 @@ private class CShotAPrefabComponents
 			// then fly parallel instead of each aiming from its own offset position.
 			ShotDirectionType = ShotA.SDType.ABSOLUTE;
 			SpanVec	= new Vector2( Mathf.Cos((Angle+Tools.GetAngle(posVec,STGManager.PlayerPosition)-90)*Mathf.Deg2Rad), Mathf.Sin((Angle+Tools.GetAngle(posVec,STGManager.PlayerPosition)-90)*Mathf.Deg2Rad));		
-			Angle = Tools.GetAngle(posVec,STGManager.PlayerPosition);		//角度は自機に向けた角度にする
+			Angle = Angle + Tools.GetAngle(posVec,STGManager.PlayerPosition);		//角度は自機に向けた角度にする
 		}
 		else
 		{
