@@ -101,8 +101,9 @@ public class GUISpriteSelections : MonoBehaviour
 	/// </summary>
 	public virtual void RemoveFocus()
 	{
-		// Input stops at once, but a FocusThread still running will set IsEnabled true again when
-		// its wait ends.
+		// Input stops at once, and a FocusThread still running is stopped so it cannot enable
+		// input again.
+		StopCoroutine("FocusThread");
 		IsEnabled = false;
 		foreach( var Child in GUISpriteChildAry ) Child.Fold();
 		GUICursor.Fold();
