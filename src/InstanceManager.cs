@@ -73,6 +73,7 @@ public class InstanceManager : MonoBehaviour
 			
 			if (cachedObject.activeInHierarchy)
 			{
+				cachedObject = objects[cacheIndex];
 				Debug.LogWarning("Spawn of " + prefab.name + " exceeds cache size of " + objects.Count + "! Reusing already active object.", cachedObject);
 				InstanceManager.Destroy(cachedObject);
 			}
