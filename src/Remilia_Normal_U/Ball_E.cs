@@ -71,12 +71,11 @@ namespace Remilia_Normal_U
             yield return 1f;
             while (true)
             {
-                // Bullet speed is fixed at 4 here, so Dif_Speed only changes the spacing of
-                // volleys and not the bullet speed.
-                BulletFactory.CreateShot01(BulletFactory.ShotAType.FIRE, ShotAInfo.Color.BLUE, (Vector2)this.Enemy.transform.position, 4, angle,0,0,null, ShotA.SDType.ABSOLUTE,false,false,null,false);
-                BulletFactory.CreateShot01(BulletFactory.ShotAType.FIRE, ShotAInfo.Color.BLUE, (Vector2)this.Enemy.transform.position, 4, angle + 90,0,0,null, ShotA.SDType.ABSOLUTE, false, false, null, false);
-                BulletFactory.CreateShot01(BulletFactory.ShotAType.FIRE, ShotAInfo.Color.BLUE, (Vector2)this.Enemy.transform.position, 4, angle + 180,0,0,null, ShotA.SDType.ABSOLUTE, false, false, null, false);
-                BulletFactory.CreateShot01(BulletFactory.ShotAType.FIRE, ShotAInfo.Color.BLUE, (Vector2)this.Enemy.transform.position, 4, angle + 270,0,0,null, ShotA.SDType.ABSOLUTE, false, false, null, false);
+                // Bullet speed follows Dif_Speed, which depends on difficulty.
+                BulletFactory.CreateShot01(BulletFactory.ShotAType.FIRE, ShotAInfo.Color.BLUE, (Vector2)this.Enemy.transform.position, Dif_Speed, angle,0,0,null, ShotA.SDType.ABSOLUTE,false,false,null,false);
+                BulletFactory.CreateShot01(BulletFactory.ShotAType.FIRE, ShotAInfo.Color.BLUE, (Vector2)this.Enemy.transform.position, Dif_Speed, angle + 90,0,0,null, ShotA.SDType.ABSOLUTE, false, false, null, false);
+                BulletFactory.CreateShot01(BulletFactory.ShotAType.FIRE, ShotAInfo.Color.BLUE, (Vector2)this.Enemy.transform.position, Dif_Speed, angle + 180,0,0,null, ShotA.SDType.ABSOLUTE, false, false, null, false);
+                BulletFactory.CreateShot01(BulletFactory.ShotAType.FIRE, ShotAInfo.Color.BLUE, (Vector2)this.Enemy.transform.position, Dif_Speed, angle + 270,0,0,null, ShotA.SDType.ABSOLUTE, false, false, null, false);
 
                 yield return Dif_Span;
 
