@@ -341,6 +341,7 @@ public class ShotA : BaseShot
 		}
 		else 
 		{
+			NoDelayInit = false;
 			FireShotExec ();
 		}
 	}
