@@ -33,6 +33,7 @@ public class SpellBackEffectController : MonoBehaviour {
 		gameObject.SetActive(true);
 		// Starting from the current factor lets an Appear during a Disappear carry on without a
 		// jump.
+		iTween.Stop(gameObject);
 		iTween.ValueTo(
 			gameObject,
 			iTween.Hash(
