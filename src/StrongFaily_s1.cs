@@ -188,7 +188,7 @@ public class StrongFaily_s1 : BigFaily_Base {
 			BaseShA.FireShot(false);
 			count++;
 			//ポイっと連射
-			yield return new WaitForSeconds(0.3f);
+			yield return new WaitForSeconds(Dif_Span);
 			
 			// After every 12 volleys the thread pauses an extra 2.5 seconds.
 			if(count % 12==0){

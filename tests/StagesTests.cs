@@ -297,6 +297,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void StrongFairysRings_ComeAtItsDifficultysSpan()
+		{
+			using var run = Stage(1, GameMaster.eDifficulty.Normal);
+			To(run, 15.5f);   // released at 12; the rings start 3 s into its life
+			var rings = new HashSet<ShotA>();
+			for (int f = 0; f < 180; f++)
+			{
+				run.Run("wait 1");
+				rings.UnionWith(BulletFactory.ShotAList.Where(s => s.gameObject.activeInHierarchy && s.Speed == 4f && (s.Angle == 30f || s.Angle == 150f)));
+			}
+			Assert.InRange(rings.Count, 5, 6);   // Normal throws a ring every 0.6 s
+			GameRun.NoExceptions();
+		}
+
+		[Fact]
 		public void Stage5sEnemies_ComeAndMove_TheTestMoverFollowsItsPostersPath_AllButEnemy0Fire_ShotDownGiveScoreAndAComboStep()
 		{
 			using var run = Stage(5);
