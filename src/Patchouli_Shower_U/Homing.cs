@@ -51,7 +51,7 @@ namespace Patchouli_Shower_U{
             while(true){
                 // Each volley is aimed along the current Angle, so the fan follows the homing
                 // turn.
-                BulletFactory.CreateNWay01(BulletFactory.ShotAType.FIRE, ShotAInfo.Color.RED, Enemy.getPosition(), Dif_WayNum, 10, 0, Angle, 1.0f, 0.0f);
+                BulletFactory.CreateNWay01(BulletFactory.ShotAType.FIRE, ShotAInfo.Color.RED, Enemy.getPosition(), Dif_WayNum, 10, 0, Angle, Dif_Accel, 0.0f);
 
                 yield return Dif_Span;
             }
