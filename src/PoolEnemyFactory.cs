@@ -138,8 +138,9 @@ public class PoolEnemyFactory : MonoBehaviour {
 
 		/// <summary>
 		/// Round-robin search starting at cacheIndex, checking at most Count slots. If all are
-		/// active, the last slot checked is reused. Example: Count 10, cacheIndex 3, all busy:
-		/// slots 3..9 and 0..2 are checked, object 2 is returned, and cacheIndex ends at 4.
+		/// active, the oldest slot, where the search began, is reused. Example: Count 10,
+		/// cacheIndex 3, all busy: slots 3..9 and 0..2 are checked, object 3 is returned, and
+		/// cacheIndex ends at 4.
 		/// </summary>
 		public GameObject GetNextObjectInCache() {
 			if (objects == null) {
@@ -156,7 +157,7 @@ public class PoolEnemyFactory : MonoBehaviour {
 			}
 			
 			if (cachedObject.activeInHierarchy) {
-
+				cachedObject = objects[cacheIndex];
 				Debug.LogWarning("Spawn of " + ((Object)prefab).name + " exceeds cache size of " + objects.Count + "! Reusing already active object.", cachedObject);
 
 				InstanceManager.Destroy(cachedObject);
