@@ -79,8 +79,9 @@ public class BasePlayerShot : MonoBehaviour {
 		//重なっているオブジェクトのBottom判定
 		private void HitCheck()
 		{
-				// Hits with a hit time win over those without, and among timed hits the earliest
-				// wins; among untimed hits the one with the deepest overlap wins.
+				// Hits without a hit time (overlapping at the start, as CollisionManager reports them)
+				// win over timed ones, and among timed hits the earliest wins; among untimed hits the
+				// one with the deepest overlap wins.
 				float? MaxRate=null;
 				ColliderInfo BottomEnemyColInfo=null;
 				
