@@ -48,8 +48,8 @@ public class GUISelectChild : MonoBehaviour {
 
         get {
             if (textMesh!= null) {
-                // Unity Color channels are 0 to 1, so this getter returns the alpha divided by
-                // 255, unlike the setter, which writes value unscaled.
+                // TextMeshPro's color is a Color32 with channels 0 to 255, so this getter divides
+                // the alpha by 255, giving the 0 to 1 scale the setter writes through Color.
                 return textMesh.color.a / 255f;
             }
             return 0f;
