@@ -48,8 +48,9 @@ public class MagicCircle_FamiliarEnemy : FamiliarEnemy {
 			yield return 0;
 		}
 		transform.localScale = DefaultScale;
-		// Collision is left off here unlike the circle version; the behaviour script starts after
-		// the fade.
+		SSV.CollideEnabled = true;
+		// Collision comes back as in the circle version; the behaviour script starts after the
+		// fade.
 		if( m_CUniqueAction != null ){
 			m_CUniqueAction.Start();
 		}

@@ -398,10 +398,8 @@ public class TrueRemilia_Boss : TrueBoss_Base
             yield return new WaitForSeconds(2.5f);
 
             StopDMove();
-            Move(getPosition(), new Vector2(1.8f, 2.5f), 2.5f, MovingOrder.moveType.InOutSine,false);
+            Move(getPosition(), new Vector2(1.4f, 2.5f), 2.5f, MovingOrder.moveType.InOutSine,false);
             yield return new WaitForSeconds(2.5f);
-            // The drift is centred at x=1.4 even though the move goes to 1.8, so the boss slides
-            // inward as it starts drifting.
             DMove(new Vector2(1.4f, 2.5f), new Vector2(0.6f, 0.4f), 1, 120, 9, 2.5f);
 
             yield return new WaitForSeconds(2.5f);

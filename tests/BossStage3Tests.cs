@@ -65,6 +65,12 @@ namespace Tests
 			GameRun.Live<TScene_3_Boss_B>();
 			BossTests.Talk(run);
 			Assert.True(StageTests.Playing("3-Boss"));   // her music, as FrandleStart reaches Stage3
+			MagicCircle_FamiliarEnemy circle;   // Nor1's, 3000 HP
+			for (int i = 0; (circle = (MagicCircle_FamiliarEnemy)Object.FindObjectOfType(typeof(MagicCircle_FamiliarEnemy))) == null; i++) { Assert.True(i < 300); run.Run("wait 1"); }
+			run.Run("wait 25");   // its spawn effect ends after a third of a second
+			GameObject.FindWithTag("Player").transform.position = new Vector3(circle.transform.position.x, circle.transform.position.y - 1.5f, 0f);
+			run.Run("hold Shot 20");
+			Assert.InRange(circle.GetHP(), 1, 2999);   // then it takes shots
 
 			var phases = BossTests.Fight(run, boss, 250);   // WallBomber's Bara familiars come 4 s in
 			Assert.Equal(new[] {

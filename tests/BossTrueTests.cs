@@ -61,6 +61,8 @@ namespace Tests
 			remi.ApplyDamage(91001, STGManager.eEDamageType.SHOT1);   // under 30 %: her spears join the shooters
 			run.Run("wait 40");
 			Assert.True(Bullets(BulletFactory.ShotAType.FIRE) >= 14);
+			run.Run("wait 120");
+			Assert.DoesNotContain(BulletFactory.ShotAList, s => s.gameObject.activeInHierarchy && s.ShotInformationPrefab.name == "ShotA" + (int)BulletFactory.ShotAType.EDGE_BLACK && s.Speed == 0f);   // SlashShooter's blades fly
 			var last = Assert.Single(BossTests.Fight(run, remi, 120));
 			Assert.Equal("130000 0.0-1.0 score " + first + " circle 0 ring 0 [BeatShooter GrandShooter GrossShooter SlashShooter SpeedShooter]", last.ToString());
 			Assert.InRange(ScoreManager.CurrentScore - first, 100, first - 100);   // her FinalScore at the lower rate

@@ -60,8 +60,8 @@ namespace Frandle_WallBomber_U
 				  Dif_Accel = 1.4f;
 				  break;
 			}
-	  // The check runs before each volley; if deadtime is already passed, nothing fires. The enemy
-	  // is not deleted here.
+	  // The check runs before each volley; if deadtime is already passed, nothing fires and the
+	  // enemy is deleted.
 	  while (Enemy.getLivingTime() < time)
 		{
 			BulletFactory.CreateNWay01(
@@ -85,6 +85,7 @@ namespace Frandle_WallBomber_U
 			// The wait between volleys shrinks with difficulty: 1.2, 1.0 or 0.8.
 			yield return Dif_Span;
 		}
+		Enemy.Delete();
 	}
 	}
 }

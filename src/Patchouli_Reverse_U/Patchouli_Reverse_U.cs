@@ -106,11 +106,11 @@ namespace Patchouli_Reverse_U
             {
                 ShotA[] ShAry = BulletFactory.CreateNWay(BulletFactory.ShotAType.FIRE, ShotAInfo.Color.BLUE,
                     Enemy.getPosition(), Dif_WayNum, 360f / Dif_WayNum, 0.5f,
-                    angle, 4f, 0f, Dif_MaxSpeed, ShotA.SDType.ABSOLUTE, true, true, null, null);
+                    angle, 4f, 0f, Dif_MaxSpeed, ShotA.SDType.ABSOLUTE, true, true, 0.4f, Rotflag);
 
                 // The loop runs to Dif_WayNum, which assumes CreateNWay returns exactly that many
                 // shots.
-                for (int j = 0; j < Dif_WayNum; j++) ShAry[j].FireShot(false);
+                for (int j = 0; j < Dif_WayNum; j++) ShAry[j].FireShot(true);
 
                 // The series fires at 1/30 s apart; on Hard there are 6 rings, about 0.2 s in all.
                 yield return 1.0f / 30;

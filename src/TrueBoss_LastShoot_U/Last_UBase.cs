@@ -71,9 +71,8 @@ namespace TrueBoss_LastShoot_U
                     angle = 360f / Dif_WayNum / 2f;
                 }
                 float Span = 4f;
-                // 3 × 4 / 2 = 6, so the three rings sit at −6, −2 and +2 from angle and are not
-                // centered.
-                float Angle = angle-(3 * Span / 2f);
+                // 2 × 4 / 2 = 4, so the three rings sit at −4, 0 and +4 from angle.
+                float Angle = angle-(2 * Span / 2f);
                 for (int j = 0; j < 3; ++j)
                 {
 
@@ -141,7 +140,7 @@ namespace TrueBoss_LastShoot_U
                                             BulletFactory.ShotAType.EDGE_BLACK,
                                             ShotAInfo.Color.RED);
                 ShA.SetFirstShotData(setSpeed: Dif_Speed, setAngle: GameMaster.RandomRangef(0, 360), setAceleration: Dif_Accel,
-                    MaxOrMixSpeed: 0f,ShotDirectionType:ShotA.SDType.PLAYER,bCreateEffectEnabled:true,bMoveCreateEffecting:true);
+                    ShotDirectionType:ShotA.SDType.PLAYER,bCreateEffectEnabled:true,bMoveCreateEffecting:true);
                 ShA.AddTrail(Color.green);
                 ShA.FireShot();
                 yield return Dif_Span;
