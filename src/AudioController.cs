@@ -46,9 +46,9 @@ public class AudioController : MonoBehaviour
 	IEnumerator FadeOut( float time ) {
 		float FirstVolume = AS.volume;
 		float CurrentVolume = AS.volume;
-		// Volume falls by 1/time per second from the current level, so from 0.5 with time 2 it
-		// reaches zero after about 1s.
-		while( (CurrentVolume -= GameMaster.dt*1f/time ) >= 0f ) {
+		// Volume falls from the current level to zero over time seconds, so from 0.5 with time 2
+		// it falls by 0.25 per second.
+		while( (CurrentVolume -= GameMaster.dt*FirstVolume/time ) > 0f ) {
 			AS.volume = CurrentVolume;
 			yield return null;
 		}

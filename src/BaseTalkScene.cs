@@ -164,10 +164,6 @@ public class BaseTalkScene : MonoBehaviour
             TextIns[1].color = Color.white;
         }
 
-        // Both lines end up white, whatever colours were chosen above.
-        TextIns[0].color = Color.white;
-        TextIns[1].color = Color.white;
-
         // The text starts transparent and fades in over one sixth of a second.
         UpdateTextAlpha(0f);
 

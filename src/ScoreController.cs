@@ -29,8 +29,7 @@ public class ScoreController : MonoBehaviour {
 	// Update is called once per frame
 	void Start() { }
 	void Update() {
-		// Reset every frame, so ScaleEffect runs at most once per frame and never in the frame a
-		// smooth update starts.
+		// Reset every frame, so ScaleEffect runs at most once per frame.
 		DoubleEffectCheck = true;
 	}
 
@@ -53,8 +52,6 @@ public class ScoreController : MonoBehaviour {
 	}
 
 	public void SmoothNumberUpdate(int val, float time) {
-
-		DoubleEffectCheck = false;
 
 		// A new count starts from the number now shown, not from the previous target.
 		StopCoroutine("SmoothNumberThread");

@@ -87,9 +87,7 @@ public class TScene_3_MidBoss_B : BaseTalkScene
         WaitKey();
         yield return null;
 
-        // This line is tagged with Reimu's text colour but shown on the left portrait, and focus
-        // moves to the left.
-        TextOut("カルシウムが足りてないんじゃないか？", eCharaColor.Reimu);
+        TextOut("カルシウムが足りてないんじゃないか？", eCharaColor.Marisa);
         LeftCharacter.SetSpriteIndex(3);
         LeftCharacter.GoFront();
         RightCharacter.GoBack();

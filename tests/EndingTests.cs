@@ -75,6 +75,7 @@ namespace Tests
 			Assert.Contains(shown, t => t.StartsWith(lastLine));
 			run.Run("wait 1");
 			Assert.True(In(next));
+			run.Run("wait 30");   // the music's 2.5 s fade outlasts the 2.1 s black-out
 			Assert.False(Playing(music));
 			Assert.Equal(0, GameRun.Logged("Over Line"));
 			GameRun.NoExceptions();

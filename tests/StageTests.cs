@@ -334,6 +334,9 @@ namespace Tests
 			Assert.Equal(unit.iHP + 1, icons.Count(i => i.GetComponentInChildren<SpriteRenderer>().enabled));
 			Assert.Equal("50000", GameRun.Named("NextExtend").GetComponent<TextMesh>().text);
 			Assert.Equal((int)(unit.MP / 5f * 10000), GameRun.Named("MPGauge").GetComponent<EnergyBar>().valueCurrent);
+			ScoreManager.EnemyDestroy(null, 0);   // a kill pops the readouts
+			run.Run("wait 1");
+			Assert.True(GameRun.Named("BaseScore").transform.localScale.x > 1f && GameRun.Named("MultipliedScore").transform.localScale.x > 1f);
 			GameRun.NoExceptions();
 		}
 

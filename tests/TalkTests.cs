@@ -50,6 +50,7 @@ namespace Tests
 			Assert.Equal(0.75f, Host.AllObjects().First(o => o.name == "STGCamera").GetComponent<Camera>().rect.width, 3);   // ViewportController
 			Assert.Equal(0.55f, FrameAlpha(talk), 3);
 			Assert.Equal(new[] { "うぅ", "" }, Lines(talk));
+			Assert.Equal(0.7f, ((Color)talk.GetComponentInChildren<TextMeshPro>().color).g, 2);   // in Aya's grey
 			Assert.Equal(2, talk.GetComponentsInChildren<TalkSpriteController>().Length);
 
 			run.Run("wait 120");

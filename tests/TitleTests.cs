@@ -103,7 +103,10 @@ namespace Tests
 			var difficulty = GameRun.Live<DifficultySpriteSelection>();
 			Assert.Equal(1, difficulty.Index);
 			Keys("down shot ~ right shot");
-			run.Run("wait 40");
+			var bgm = Sounding("TitleBGM").Single().GetComponent<AudioSource>();
+			run.Run("wait 15");
+			Assert.InRange(bgm.volume, 0.1f, 0.2f);   // from 0.34, about half way through its 0.5 s fade
+			run.Run("wait 25");
 
 			Assert.Equal(GameMaster.eGameMode.Performance, GameMaster.GameMode);
 			Assert.Equal(GameMaster.eDifficulty.Hard, GameMaster.GameDifficulty);
