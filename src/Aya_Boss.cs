@@ -18,8 +18,8 @@ public class Aya_Boss : BaseBoss {
     protected override IEnumerator MainThread()
     {
         Move(transform.position, new Vector2(0, 3.5f), 1.0f, MovingOrder.moveType.OutSine);
-        // Arms the resume after the 1.8 s entry move, so the move finishes before the talk scene
-        // starts.
+        // Arms the resume 1.8 s after the 1.0 s entry move starts, so the move finishes before the
+        // talk scene starts.
         NextStatusInvoke(1.8f);
         yield return null;
         STGManager.DeleteAllBulletTime(1.0f);
@@ -417,8 +417,8 @@ public class Aya_Boss : BaseBoss {
         yield return new WaitForSeconds(1.5f);
         while (true)
         {
-            // The argument sets the spin direction of the rotating ring, clockwise and then
-            // counter-clockwise on alternate cycles.
+            // The argument sets the spin direction of the rotating ring, counter-clockwise and then
+            // clockwise on alternate cycles.
             StartCoroutine("Normal3At1",1f);
             yield return new WaitForSeconds(4.0f);
             RandomMoveTo(new Vector2(0, 2.6f), new Vector2(1.5f, 1.0f), 3, MovingOrder.moveType.OutSine);

@@ -233,8 +233,8 @@ public class BaseBoss : BaseEnemy
         base.Update();
 
         // A queued sprite change counts down with the game clock and applies once time reaches
-        // zero. It is reapplied every frame after that until another SetSpriteStatus call clears
-        // it, which only rewrites the same status.
+        // zero. It applies only once, since SetSpriteStatus clears the queued order before
+        // setting the status.
         if( CSO != null )
         {
             if( CSO.time > 0f )

@@ -465,7 +465,8 @@ public abstract class BasePlayerUnit : MonoBehaviour {
                 ScoreManager.LostFinalRate();
                 if(! GameMaster.gameConfig.InfinityLife)
                     iHP--;
-                // AddHP(0) only refreshes the HP gauge UI.
+                // AddHP(0) refreshes the HP gauge UI; a gauge that was full at the cap also becomes
+                // the life just lost (Increment_iHP) and restarts from 0.
                 AddHP(0);
                 SetInvincibleWithTime(2.5f);
 

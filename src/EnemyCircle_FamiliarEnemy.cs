@@ -10,7 +10,8 @@ public class EnemyCircle_FamiliarEnemy : FamiliarEnemy {
 		base.startEnemy ();
 		// Collision stays off during the spawn effect and comes back when the effect ends.
 		SSV.CollideEnabled = false;
-		// Starts at 3x scale and shrinks to normal over about a third of a second.
+		// Starts at 3x scale and shrinks toward zero over about a third of a second, then snaps
+		// to normal.
 		StartCoroutine( StartEffectThread( 3.0f, 0.333333f ) );
 		AudioManager.PlaySound( "FamiliaCircleAppear", false );
 	}

@@ -405,8 +405,8 @@ public class Meirin_Boss : BaseBoss
                 Dif_WayNum = 28;
                 break;
         }
-        // This half-second delay puts the crystal rings after the random spray that Normal1At2
-        // starts at the same moment.
+        // This half-second delay puts the crystal rings in the second half of the one-second random
+        // spray that Normal1At2 starts at the same moment.
         yield return new WaitForSeconds(0.5f);
         ShotAInfo.Color col = ShotAInfo.Color.RED;
         for (int i = 0; i < 6; i++)

@@ -422,8 +422,8 @@ public class Patchouli_Boss : BaseBoss
         #endregion
         while (true)
         {
-            // Six homing familiars every 5 s, aimed at 270, 280 and 260 degrees and then 270 plus
-            // or minus 70 and 50, spreading outward from straight down.
+            // Six homing familiars every 5 s, aimed at 280 and 260 degrees and then 270 plus or
+            // minus 70 and 50, spread on both sides of straight down.
             Patchouli_Shower_U.Homing homing0 = new Patchouli_Shower_U.Homing(1f, 280, 2, 0, 4,Dif_Homing);
             FamiliarEnemy SideEnemy0 = PoolEnemyFactory.CreateFamiliarEnemy
                 (transform.position, PoolEnemyFactory.OEType.ENEMY_CIRCLE);

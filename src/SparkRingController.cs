@@ -36,8 +36,8 @@ public class SparkRingController : MonoBehaviour {
 				color.a=0.0f;
 				renderer.material.SetColor("_TintColor",color);
 				
-				// Starts at 0.4 of base scale, shrinks toward 0.9 with elastic easing for 0.5
-				// seconds, then grows to 1.3 over a second.
+				// Starts at 0.4 of base scale, grows to 0.9 with elastic easing for 0.5
+				// seconds, then grows on to 1.3 over a second.
 				transform.localScale=DefaultScale*0.4f;
 				iTween.ValueTo(gameObject,iTween.Hash("from",0.0f,"to",0.5f,"time",0.4f,"onupdate","UpdateAlpha","easetype",iTween.EaseType.linear));
 				iTween.ScaleTo(gameObject,iTween.Hash("scale",DefaultScale*0.9f,"time",0.5f,"easetype",iTween.EaseType.easeInElastic));

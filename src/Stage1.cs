@@ -73,7 +73,7 @@ public class Stage1 : BaseStageManager {
 	void AyaSpellEnd()
 	{
 
-		// Spell end fades out in 0.2 and leaves burn color at 0.2 strength, not zero.
+		// Spell end fades out in 0.2 and takes the burn color strength down to zero.
 		ChangeBurnColorStrength(0.2f, 0.0f);
 		AyaSBEC.Disappear(0.2f);
 	}

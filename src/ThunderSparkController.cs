@@ -100,8 +100,8 @@ public class ThunderSparkController : MonoBehaviour
 		// the release sound and a stronger shake.
 		STGManager.EnemyDestroy (null, 0);
 		AudioManager.PlaySound ("ThunderSparkFire1", false);
-		// This shake swells in over 1.6 s (OutSine) instead of decaying. The last flag marks the
-		// order as static.
+		// This shake starts at full strength and dies away over 1.6 s (OutSine). The last flag
+		// marks the order as static.
 		STGManager.ShakeCamera (0.3f,0.6f,1.6f, ShakeOrder.easeType.OutSine, true);
 
 		StartCoroutine ("DamageThread");

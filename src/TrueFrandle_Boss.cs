@@ -319,8 +319,8 @@ public class TrueFrandle_Boss : TrueBoss_Base
     private IEnumerator SudareThread(bool Spin)
     {
         float Angle;
-        // A spinning sweep starts at 180 degrees and turns upward. The other sweep starts at 0 and
-        // turns downward, so the two mirror each other.
+        // A spinning sweep starts at 180 degrees and turns downward through 270. The other sweep
+        // starts at 0 and turns downward, so the two mirror each other.
         if (Spin) Angle = 180f;
         else Angle = 0f;
         float Dif_AngleSpan,Dif_Speed;

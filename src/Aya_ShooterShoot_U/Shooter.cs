@@ -4,8 +4,8 @@ using System.Collections;
 namespace Aya_ShooterShoot_U
 {
     /// <summary>
-    /// Enemy that fires one fast parent shot toward the player, which after 0.7 seconds becomes a
-    /// ring of slower edge bullets.
+    /// Enemy that fires one fast parent shot away from the player, which after 0.7 seconds
+    /// becomes a ring of slower edge bullets.
     /// </summary>
     public class Shooter : FamiliarEnemy.CLikeShotUniqueAct
     {
@@ -72,8 +72,9 @@ namespace Aya_ShooterShoot_U
 
             // 親弾作成
             ShotA Pa = BulletFactory.CreateShotA( Enemy.getPosition(), BulletFactory.ShotAType.NORMAL_M, ShotAInfo.Color.YELLOW );
-            // The aim angle is clamped to 20..160 degrees so the parent shot always travels into
-            // that arc; a zero or negative angle snaps to whichever end lies on the player's side.
+            // The angle runs from the player through the enemy and is clamped to 20..160 degrees,
+            // so the parent shot flies up and away from the player; a zero or negative angle snaps
+            // to the end on the enemy's own side.
             float ca = Tools.GetAngle( STGManager.PlayerPosition, Enemy.getPosition() );//ca = current angle
             if( ca <= 0 )
             {

@@ -5,7 +5,7 @@ using UnityEngine;
 namespace Frandle_Last_U
 {
 	/// <summary>
-	/// Like flash but waits 1.6 and uses larger rings; the count doubles from Easy to Hard in the
+	/// Like flash but waits 1.6 and uses larger rings; the count triples from Easy to Hard in the
 	/// second ring, 2 to 6.
 	/// </summary>
 	public class La : FamiliarEnemy.CLikeShotUniqueAct

@@ -172,8 +172,8 @@ namespace Frandle_Normal_U
 				s.FireShot();
 			}
 
-			// Arrow rings are aimed by SDType.PLAYER, so a random base angle would not affect
-			// them.
+			// Arrow rings use SDType.PLAYER with base angle 0, so each odd-count ring keeps its
+			// middle arrow on the player; a random base angle would turn the ring off the player.
 			for (int i = 0; i < 4; ++i)
 			  {
 			  BulletFactory.CreateNWay01(

@@ -6,8 +6,8 @@ using UnityEngine;
 namespace Sakuya_ShawerU
 {
     /// <summary>
-    /// Familiar that drops blue orbs straight down at a random speed of 1–3, every 0.2 s, until
-    /// DelTime has passed.
+    /// Familiar that drops blue orbs straight down from rest, accelerating at a random 1–3, every
+    /// 0.2 s, until DelTime has passed.
     /// </summary>
     public class Enemy : FamiliarEnemy.CLikeShotUniqueAct
     {
