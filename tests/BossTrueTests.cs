@@ -11,10 +11,10 @@ namespace Tests
 	public class BossTrueTests
 	{
 		static GameObject Part(string name) { return GameObject.FindWithTag("StageObjects").transform.Find(name).gameObject; }
-		/// <summary>Live enemy bullets of one type.</summary>
-		static int Bullets(BulletFactory.ShotAType type)
+		/// <summary>Live enemy bullets of one type (that also meet `also`, if given).</summary>
+		static int Bullets(BulletFactory.ShotAType type, System.Func<ShotA, bool> also = null)
 		{
-			return BulletFactory.ShotAList.Count(s => s.gameObject.activeInHierarchy && s.ShotInformationPrefab.name == "ShotA" + (int)type);
+			return BulletFactory.ShotAList.Count(s => s.gameObject.activeInHierarchy && s.ShotInformationPrefab.name == "ShotA" + (int)type && (also == null || also(s)));
 		}
 
 		[Fact]
@@ -62,7 +62,7 @@ namespace Tests
 			run.Run("wait 40");
 			Assert.True(Bullets(BulletFactory.ShotAType.FIRE) >= 14);
 			run.Run("wait 120");
-			Assert.DoesNotContain(BulletFactory.ShotAList, s => s.gameObject.activeInHierarchy && s.ShotInformationPrefab.name == "ShotA" + (int)BulletFactory.ShotAType.EDGE_BLACK && s.Speed == 0f);   // SlashShooter's blades fly
+			Assert.Equal(0, Bullets(BulletFactory.ShotAType.EDGE_BLACK, s => s.Speed == 0f));   // SlashShooter's blades fly
 			var last = Assert.Single(BossTests.Fight(run, remi, 120));
 			Assert.Equal("130000 0.0-1.0 score " + first + " circle 0 ring 0 [BeatShooter GrandShooter GrossShooter SlashShooter SpeedShooter]", last.ToString());
 			Assert.InRange(ScoreManager.CurrentScore - first, 100, first - 100);   // her FinalScore at the lower rate
