@@ -372,6 +372,17 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ParticlePool_AFullPoolGrowsWithItsOwnEffect()
+		{
+			using var run = Play(GameMaster.ePlayerID.Reimu, 10);
+			foreach (var e in new[] { ParticleFactory.e_Particle.ENEMY_CIRCLE_EXPLOSION, ParticleFactory.e_Particle.MAGIC_CIRCLE_EXPLOSION, ParticleFactory.e_Particle.BIG_FAILY_EXPLOSION })
+				for (int i = 0; i < 129; i++)
+					Assert.StartsWith(e.ToString(), ParticleFactory.CreateParticle(e, Vector3.zero).name);
+			Assert.True(GameRun.Logged("Particle Pool Extend 3") > 0);
+			GameRun.NoExceptions();
+		}
+
+		[Fact]
 		public void Collision_ABulletThatPassesThePlayerWithinOneFrameStillHits()
 		{
 			using var run = Play(GameMaster.ePlayerID.Reimu, 200);
